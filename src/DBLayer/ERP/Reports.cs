@@ -957,7 +957,7 @@ namespace BriveTra.DBLayer.ERP
                 SqlCommand cmd = new SqlCommand();
                 SearchValue_ = SearchValue_.Trim();
                 SearchValue_ = Validating.GetRemoveExtraBlank(SearchValue_);
-                string[] MySplitText_All = SearchValue_.Split(" ");
+                string[] MySplitText_All = SearchValue_.Split(' ');
                 string myT = "";
                 myT += " SET TRANSACTION ISOLATION LEVEL READ UNCOMMITTED; \n";
                 myT += "SELECT A.RowID\n";

@@ -1137,7 +1137,7 @@ namespace BriveTra.DBLayer.POS
 
                 SearchValue_ = SearchValue_.Trim();
                 SearchValue_ = Validating.GetRemoveExtraBlank(SearchValue_);
-                string[] SearchValues_ = SearchValue_.Split(" ");
+                string[] SearchValues_ = SearchValue_.Split(' ');
 
                 string strsql = "";
                 strsql += " SET TRANSACTION ISOLATION LEVEL READ UNCOMMITTED; \n";

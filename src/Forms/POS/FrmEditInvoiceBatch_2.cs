@@ -1,5 +1,6 @@
 using BriveTra.DBLayer.POS;
 using BriveTra.General;
+using Enums = BriveTra.DBLayer.POS.Enums;
 using System;
 using System.Data;
 using System.Data.SqlClient;

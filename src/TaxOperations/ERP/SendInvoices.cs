@@ -16,6 +16,7 @@ using FendebexLibrary;
 
 using BriveTra.DBLayer.ERP;
 using BriveTra.General;
+using Enums = BriveTra.DBLayer.ERP.Enums;
 
 namespace BriveTra.TaxOperations.ERP
 {

@@ -9,6 +9,7 @@ using System.Data.SqlClient;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
+using RahkarLibrary = FendebexLibrary;
 
 namespace BriveTra.TaxOperations.POS
 {
