@@ -1,0 +1,32 @@
+-- Sample rows of the POS database for trying BriveTra against the SQL Server stand-in.
+INSERT INTO Company (RowName, IsActive) VALUES (N'فروشگاه نمونه', 1);
+
+INSERT INTO AppSettings (Company_ID, TaxPayersSystemEconomicCode, UniqueIdentifierOfTaxMemory, TaxPayersSystemPrivateKey, TaxPayersSystemPrivateKeyReadingMode, TaxPayersSystemPrivateKeyFileName, TaxPayersSystemBaseUrl, EXE_Version, EXE_Version_BriveTraPayerSys)
+VALUES (1, N'14003778990', N'A1B2C3', N'', 0, N'', N'', N'1.0.0', N'1.0.0');
+
+INSERT INTO GN_Currencies (Company_ID, ISO_4217_AlphabeticCode, ISO_4217_NumericCode, CurrencyName_FA, CurrencyName_EN, IsActive) VALUES
+(1, N'IRR', N'364', N'ریال ایران', N'Iranian Rial', 1),
+(1, N'USD', N'840', N'دلار آمریکا', N'US Dollar', 1),
+(1, N'EUR', N'978', N'یورو', N'Euro', 1);
+
+INSERT INTO UserInfo (UserLoginName, UserLoginPassword, IsActive) VALUES (N'admin', N'1234', 1);
+
+INSERT INTO Person (RowCode, RowName, EconomicCode, TP_Fix_tob_ID, TaxPayer_bid, Postalcode) VALUES
+(N'P-001', N'فروشگاه آفتاب', N'10101234567', 2, N'10101234567', N'1234567890'),
+(N'P-002', N'مریم احمدی', N'', 1, N'0012345678', N'1111111111');
+
+INSERT INTO Good (RowName, CodeInTaxSystem) VALUES (N'نان بربری', N'2720000114566'), (N'شیر یک لیتری', N'2720000114573');
+INSERT INTO MeasureUnit (RowName, CodeInTaxSystem) VALUES (N'عدد', N'1627');
+
+INSERT INTO WhDocH (Company_ID, Fix_WhDocType1_ID, Fix_WhDocType2_ID, DocNo, FDate, Person_ID, QuantityInUnitPrice, TotalDiscountPriceItems, TotalTaxPriceItems, TotalIncreasePrice, TotalDecreasePrice, DiscountPrice, TaxPrice, PayablePrice, RowDesc, CashAmount, TP_Fix_inty_ID, TP_Fix_inp_ID, TP_Fix_ins_ID, TP_Fix_ft_ID, TP_Fix_setm_ID, TP_Fix_pmt_ID) VALUES
+(1, 2, 21, 2001, N'1402/05/12', 1, 5000, 500, 405, 0, 0, 0, 405, 4905, N'فروش صندوق یک', 2000, 1, 1, 1, 0, 3, 4),
+(1, 2, 21, 2002, N'1402/06/01', 2, 4000, 0, 360, 0, 0, 0, 360, 4360, N'فروش به خریدار بدون کد اقتصادی', 0, 1, 1, 1, 0, 1, 4),
+(1, 2, 21, 2003, N'1402/07/15', 2, 1500, 0, 135, 0, 0, 0, 135, 1635, N'فروش صندوق دو', 0, 2, 1, 1, 0, 1, 4),
+(1, 1, 2, 3001, N'1402/05/20', 1, 1000, 100, 81, 0, 0, 0, 81, 981, N'برگشت از فروش 2001', 0, 1, 1, 4, 0, 1, 4);
+
+INSERT INTO WhDocD (WhDocH_ID, SortIndex, SortInDocH, Good_ID, MeasureUnit_ID, InputValue, OutputValue, UnitPrice, QuantityInUnitPrice, Fix_DiscountType_ID, DiscountPercent, DiscountPrice, TotalPriceAfterDiscount, TaxPercent, TaxPrice, TotalPrice, RowDesc, TaxPayer_odam, TaxPayer_olam) VALUES
+(1, 1, 1, 1, 1, 0, 3, 1000, 3000, 1, 10, 300, 2700, 9, 243, 2943, N'', 0, 0),
+(1, 2, 2, 2, 1, 0, 2, 1000, 2000, 2, 0, 200, 1800, 9, 162, 1962, N'', 0, 0),
+(2, 1, 1, 1, 1, 0, 4, 1000, 4000, 1, 0, 0, 4000, 9, 360, 4360, N'', 0, 0),
+(3, 1, 1, 2, 1, 0, 1, 1500, 1500, 1, 0, 0, 1500, 9, 135, 1635, N'', 0, 0),
+(4, 1, 1, 1, 1, 1, 0, 1000, 1000, 1, 10, 100, 900, 9, 81, 981, N'', 0, 0);
