@@ -14,5 +14,6 @@ dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll "${BRIVETRA_SQL_PORT:-143
 sql_pid=$!
 trap 'kill $sql_pid 2>/dev/null; rm -rf "$data"' EXIT
 for _ in $(seq 50); do grep -q listening "$data/sqlserver.log" && break; sleep 0.2; done
+grep -q listening "$data/sqlserver.log" || { cat "$data/sqlserver.log"; exit 1; }
 xvfb-run -a mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe" \
   tests/BriveTra.Tests/bin/Debug/net48/BriveTra.Tests.dll

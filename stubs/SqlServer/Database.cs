@@ -230,14 +230,32 @@ namespace SqlServerStandIn
                 tokens.Add((kind, text));
             }
             var sb = new StringBuilder();
+            int depth = 0;
+            bool inSelectList = false;
             for (int i = 0; i < tokens.Count; i++)
             {
-                if (tokens[i].text == "+" && (Neighbour(tokens, i, -1) == 's' || Neighbour(tokens, i, +1) == 's'))
+                string text = tokens[i].text;
+                if (text == "(") depth++;
+                if (text == ")") depth--;
+                if (depth == 0 && tokens[i].kind == 'i' && (text.Equals("SELECT", StringComparison.OrdinalIgnoreCase) || text.Equals("FROM", StringComparison.OrdinalIgnoreCase)))
+                    inSelectList = text.Equals("SELECT", StringComparison.OrdinalIgnoreCase);
+                if (text == "+" && (Neighbour(tokens, i, -1) == 's' || Neighbour(tokens, i, +1) == 's'))
                     sb.Append("||");
                 else
-                    sb.Append(tokens[i].text);
+                    sb.Append(text);
+                // A select-list item "A.Col" is named Col, so that ORDER BY Col finds it as SQL Server does.
+                if (inSelectList && depth == 0 && tokens[i].kind == 'i' && i >= 2 && tokens[i - 1].text == "." && tokens[i - 2].kind == 'i'
+                    && (Next(tokens, i) == "," || Next(tokens, i).Equals("FROM", StringComparison.OrdinalIgnoreCase)) && (i < 3 || tokens[i - 3].kind == 'w' || tokens[i - 3].text == ","))
+                    sb.Append(" AS ").Append(text);
             }
             return sb.ToString();
+        }
+
+        private static string Next(List<(char kind, string text)> tokens, int i)
+        {
+            for (i++; i < tokens.Count; i++)
+                if (tokens[i].kind != 'w') return tokens[i].text;
+            return "";
         }
 
         private static char Neighbour(List<(char kind, string text)> tokens, int i, int step)

@@ -1,0 +1,58 @@
+using BriveTra.DBLayer.ERP;
+using System;
+using System.Data;
+using Enums = BriveTra.DBLayer.ERP.Enums;
+
+namespace BriveTra.Forms.ERP
+{
+    /// <summary>
+    /// فهرست فاکتورهای فروش و برگشت از فروش ERP و ردیف‌های فاکتور انتخاب شده
+    /// </summary>
+    public class FrmSendInvoices : General.FrmSendInvoicesBase
+    {
+        public FrmSendInvoices()
+        {
+            this.Name = "FrmSendInvoices";
+            this.Text = "ارسال فاکتورهای ERP به سامانه مودیان";
+        }
+
+        /// <summary>
+        /// نوع فاکتورهای فهرست
+        /// </summary>
+        public Enums.InvoiceType InvoiceType_
+        {
+            get { return (Enums.InvoiceType)cboInvoiceType.SelectedItem; }
+        }
+
+        protected override DataTable Company_Table()
+        {
+            return new Reports().GN_Company();
+        }
+
+        protected override DataTable TP_Fix_SendStatus_Table()
+        {
+            return new Reports().TP_Fix_SendStatus();
+        }
+
+        protected override Array InvoiceType_Items()
+        {
+            return Enum.GetValues(typeof(Enums.InvoiceType));
+        }
+
+        protected override DataTable InvoiceH_Table(long GN_Company_ID_, int TP_Fix_SendStatus_ID_)
+        {
+            Reports r = new Reports();
+            return InvoiceType_ == Enums.InvoiceType.فاکتور_فروش
+                ? r.SL_InvoiceH(GN_Company_ID_, chkFDate_1.Checked, chkFDate_2.Checked, txtFDate_1.Text, txtFDate_2.Text, TP_Fix_SendStatus_ID_)
+                : r.SL_InvoiceReturnH(GN_Company_ID_, chkFDate_1.Checked, chkFDate_2.Checked, txtFDate_1.Text, txtFDate_2.Text, TP_Fix_SendStatus_ID_);
+        }
+
+        protected override DataTable InvoiceD_Table(long SL_InvoiceH_ID_)
+        {
+            Reports r = new Reports();
+            return InvoiceType_ == Enums.InvoiceType.فاکتور_فروش
+                ? r.SL_InvoiceD(SL_InvoiceH_ID_)
+                : r.SL_InvoiceReturnD(SL_InvoiceH_ID_);
+        }
+    }
+}
