@@ -7,11 +7,8 @@ cd "$(dirname "$0")"
 command -v mono >/dev/null || { apt-get update && DEBIAN_FRONTEND=noninteractive apt-get install -y mono-complete; }
 dotnet build BriveTra.sln > /dev/null
 port=${BRIVETRA_SQL_PORT:-14330}
-mkdir -p .data
-dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll "$port" .data/sql > .data/sqlserver.log 2>&1 &
-pids=$!
-trap 'kill $pids 2>/dev/null' EXIT
-for _ in $(seq 50); do grep -q listening .data/sqlserver.log && break; sleep 0.2; done
+trap 'kill $standin_pids 2>/dev/null' EXIT
+source stubs/start.sh .data
 exe=src/bin/Debug/net48
 for db in ERP POS; do
   [ -f "$exe/CnString$db.txt" ] || printf 'Data Source=127.0.0.1,%s;Initial Catalog=%s;User ID=sa;Password=sa;Encrypt=False' "$port" "$db" > "$exe/CnString$db.txt"

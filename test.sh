@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Installs what is missing (Mono and Xvfb from Debian's packages), builds everything, starts the
-# SQL Server stand-in on a fresh data folder and runs the tests under Mono. As root: bash test.sh
+# stand-ins on a fresh data folder and runs the tests under Mono. As root: bash test.sh
 set -euo pipefail
 cd "$(dirname "$0")"
 if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || ! command -v xauth >/dev/null; then
@@ -10,10 +10,7 @@ fi
 dotnet build BriveTra.sln
 data=$(mktemp -d)
 export BRIVETRA_SQLSERVER=127.0.0.1,${BRIVETRA_SQL_PORT:-14330}
-dotnet stubs/SqlServer/bin/Debug/net10.0/SqlServer.dll "${BRIVETRA_SQL_PORT:-14330}" "$data/sql" > "$data/sqlserver.log" 2>&1 &
-sql_pid=$!
-trap 'kill $sql_pid 2>/dev/null; rm -rf "$data"' EXIT
-for _ in $(seq 50); do grep -q listening "$data/sqlserver.log" && break; sleep 0.2; done
-grep -q listening "$data/sqlserver.log" || { cat "$data/sqlserver.log"; exit 1; }
+trap 'kill $standin_pids 2>/dev/null; rm -rf "$data"' EXIT
+source stubs/start.sh "$data"
 xvfb-run -a mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe" \
   tests/BriveTra.Tests/bin/Debug/net48/BriveTra.Tests.dll

@@ -54,5 +54,42 @@ namespace BriveTra.Forms.ERP
                 ? r.SL_InvoiceD(SL_InvoiceH_ID_)
                 : r.SL_InvoiceReturnD(SL_InvoiceH_ID_);
         }
+
+        /// <summary>
+        /// ارسال فاکتور با تنظیمات سامانه مودیان شرکت
+        /// </summary>
+        internal static TaxOperations.ERP.SendInvoices New_SendInvoices(long GN_Company_ID_)
+        {
+            Reports r = new Reports();
+            TaxOperations.ERP.SendInvoices si = new TaxOperations.ERP.SendInvoices();
+            si.MemoryID = r.Get_GN_AppSetting_MemoryID(GN_Company_ID_);
+            si.PrivateKey = r.Get_GN_AppSetting_PrivateKey(GN_Company_ID_);
+            si.s_pemFilePath = r.Get_GN_AppSetting_PrivateKeyFileName(GN_Company_ID_);
+            si.PrivateKeyReadingMode = r.Get_GN_AppSetting_PrivateKeyReadingMode(GN_Company_ID_);
+            string BaseUrl_ = r.Get_GN_AppSetting_BaseUrl(GN_Company_ID_);
+            if (BaseUrl_ != "") si.baseUrl = BaseUrl_;
+            return si;
+        }
+
+        protected override string Send_Invoice(long RowID_)
+        {
+            TaxOperations.ERP.SendInvoices si = New_SendInvoices(GN_Company_ID_);
+            si.SendOneInvoice(InvoiceType_, RowID_);
+            return si.ErrDesc;
+        }
+
+        protected override string Inquiry_Invoice(long RowID_)
+        {
+            TaxOperations.ERP.SendInvoices si = New_SendInvoices(GN_Company_ID_);
+            si.InquiryOneInvoicByReferenceId(InvoiceType_, RowID_);
+            return si.ErrDesc;
+        }
+
+        protected override string Revoke_Invoice(long RowID_)
+        {
+            TaxOperations.ERP.SendInvoices si = New_SendInvoices(GN_Company_ID_);
+            si.RevokeOneInvoice(InvoiceType_, RowID_);
+            return si.ErrDesc;
+        }
     }
 }

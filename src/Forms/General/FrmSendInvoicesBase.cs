@@ -1,3 +1,4 @@
+using BriveTra.General;
 using FendebexLibrary;
 using System;
 using System.Data;
@@ -28,6 +29,9 @@ namespace BriveTra.Forms.General
         protected Button btnShow;
         protected Panel pnlButtons;
         protected Button btnExit;
+        protected Button btnSend;
+        protected Button btnInquiry;
+        protected Button btnRevoke;
         protected SplitContainer splitContainer1;
         protected DataGridView dgvInvoiceH;
         protected DataGridView dgvInvoiceD;
@@ -47,6 +51,15 @@ namespace BriveTra.Forms.General
 
         protected abstract DataTable InvoiceD_Table(long InvoiceH_ID_);
 
+        /// <summary>
+        /// ارسال یک فاکتور به سامانه مودیان؛ شرح خطاهای بررسی فاکتور را برمی‌گرداند
+        /// </summary>
+        protected abstract string Send_Invoice(long RowID_);
+
+        protected abstract string Inquiry_Invoice(long RowID_);
+
+        protected abstract string Revoke_Invoice(long RowID_);
+
         private void FrmSendInvoices_Load(object sender, EventArgs e)
         {
             FormLoad_Operations();
@@ -60,6 +73,22 @@ namespace BriveTra.Forms.General
         private void btnExit_Click(object sender, EventArgs e)
         {
             this.Close();
+        }
+
+        private void btnSend_Click(object sender, EventArgs e)
+        {
+            Run_For_Selected(Send_Invoice);
+        }
+
+        private void btnInquiry_Click(object sender, EventArgs e)
+        {
+            Run_For_Selected(Inquiry_Invoice);
+        }
+
+        private void btnRevoke_Click(object sender, EventArgs e)
+        {
+            if (MessageBox.Show("فاکتورهای انتخاب شده در سامانه مودیان ابطال شوند؟", "ابطال", MessageBoxButtons.YesNo) != DialogResult.Yes) return;
+            Run_For_Selected(Revoke_Invoice);
         }
 
         private void dgvInvoiceH_SelectionChanged(object sender, EventArgs e)
@@ -144,6 +173,33 @@ namespace BriveTra.Forms.General
             }
         }
 
+        /// <summary>
+        /// اجرای عملیات برای فاکتورهای انتخاب شده، یکی پس از دیگری؛ خطای هر فاکتور با شماره آن نمایش داده می‌شود
+        /// </summary>
+        private void Run_For_Selected(Func<long, string> Operation_)
+        {
+            string Errors_ = "";
+            foreach (DataGridViewRow row in dgvInvoiceH.SelectedRows.Cast<DataGridViewRow>().OrderBy(r => r.Index))
+            {
+                PublicVariable.LastErr_ = "";
+                string ErrDesc_;
+                try
+                {
+                    ErrDesc_ = Operation_(Convert.ToInt64(row.Cells["RowID"].Value));
+                }
+                catch (Exception ex)
+                {
+                    ErrDesc_ = ex.Message;
+                }
+
+                string Err_ = (PublicVariable.LastErr_ + "\n" + ErrDesc_).Trim();
+                if (Err_ != "") Errors_ += row.Cells["DocNo"].Value + ": " + Err_ + "\n";
+            }
+
+            Fill_Grid();
+            if (Errors_ != "") MessageBox.Show(Errors_);
+        }
+
         private void Fill_Grid_D()
         {
             try
@@ -194,6 +250,9 @@ namespace BriveTra.Forms.General
             this.btnShow = new Button();
             this.pnlButtons = new Panel();
             this.btnExit = new Button();
+            this.btnSend = new Button();
+            this.btnInquiry = new Button();
+            this.btnRevoke = new Button();
             this.splitContainer1 = new SplitContainer();
             this.dgvInvoiceH = new DataGridView();
             this.dgvInvoiceD = new DataGridView();
@@ -347,6 +406,9 @@ namespace BriveTra.Forms.General
             //
             // pnlButtons
             //
+            this.pnlButtons.Controls.Add(this.btnRevoke);
+            this.pnlButtons.Controls.Add(this.btnInquiry);
+            this.pnlButtons.Controls.Add(this.btnSend);
             this.pnlButtons.Controls.Add(this.btnExit);
             this.pnlButtons.Dock = DockStyle.Bottom;
             this.pnlButtons.Name = "pnlButtons";
@@ -364,6 +426,39 @@ namespace BriveTra.Forms.General
             this.btnExit.UseVisualStyleBackColor = true;
             this.btnExit.Click += new EventHandler(this.btnExit_Click);
             //
+            // btnSend
+            //
+            this.btnSend.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            this.btnSend.Location = new Point(850, 8);
+            this.btnSend.Name = "btnSend";
+            this.btnSend.Size = new Size(140, 25);
+            this.btnSend.TabIndex = 10;
+            this.btnSend.Text = "ارسال به سامانه مودیان";
+            this.btnSend.UseVisualStyleBackColor = true;
+            this.btnSend.Click += new EventHandler(this.btnSend_Click);
+            //
+            // btnInquiry
+            //
+            this.btnInquiry.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            this.btnInquiry.Location = new Point(724, 8);
+            this.btnInquiry.Name = "btnInquiry";
+            this.btnInquiry.Size = new Size(120, 25);
+            this.btnInquiry.TabIndex = 11;
+            this.btnInquiry.Text = "استعلام نتیجه";
+            this.btnInquiry.UseVisualStyleBackColor = true;
+            this.btnInquiry.Click += new EventHandler(this.btnInquiry_Click);
+            //
+            // btnRevoke
+            //
+            this.btnRevoke.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            this.btnRevoke.Location = new Point(618, 8);
+            this.btnRevoke.Name = "btnRevoke";
+            this.btnRevoke.Size = new Size(100, 25);
+            this.btnRevoke.TabIndex = 12;
+            this.btnRevoke.Text = "ابطال";
+            this.btnRevoke.UseVisualStyleBackColor = true;
+            this.btnRevoke.Click += new EventHandler(this.btnRevoke_Click);
+            //
             // splitContainer1
             //
             this.splitContainer1.Dock = DockStyle.Fill;
@@ -380,7 +475,7 @@ namespace BriveTra.Forms.General
             this.dgvInvoiceH.AllowUserToAddRows = false;
             this.dgvInvoiceH.AllowUserToDeleteRows = false;
             this.dgvInvoiceH.Dock = DockStyle.Fill;
-            this.dgvInvoiceH.MultiSelect = false;
+            this.dgvInvoiceH.MultiSelect = true;
             this.dgvInvoiceH.Name = "dgvInvoiceH";
             this.dgvInvoiceH.ReadOnly = true;
             this.dgvInvoiceH.RowHeadersVisible = false;

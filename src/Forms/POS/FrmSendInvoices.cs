@@ -51,5 +51,50 @@ namespace BriveTra.Forms.POS
         {
             return new Reports().WhDocD(WhDocH_ID_);
         }
+
+        /// <summary>
+        /// نوع فاکتور متناظر با نوع سند فهرست
+        /// </summary>
+        public Enums.InvoiceType InvoiceType_
+        {
+            get { return Fix_WhDocType2_ID_ == Enums.Fix_WhDocType2_ID.فاکتور_فروش ? Enums.InvoiceType.فاکتور_فروش : Enums.InvoiceType.فاکتور_برگشت_از_فروش; }
+        }
+
+        /// <summary>
+        /// ارسال سند با تنظیمات سامانه مودیان شرکت
+        /// </summary>
+        internal static TaxOperations.POS.SendInvoices New_SendInvoices(long Company_ID_)
+        {
+            Reports r = new Reports();
+            TaxOperations.POS.SendInvoices si = new TaxOperations.POS.SendInvoices();
+            si.MemoryID = r.Get_AppSetting_MemoryID(Company_ID_);
+            si.PrivateKey = r.Get_AppSetting_PrivateKey(Company_ID_);
+            si.s_pemFilePath = r.Get_AppSetting_PrivateKeyFileName(Company_ID_);
+            si.PrivateKeyReadingMode = r.Get_AppSetting_PrivateKeyReadingMode(Company_ID_);
+            string BaseUrl_ = r.Get_AppSetting_BaseUrl(Company_ID_);
+            if (BaseUrl_ != "") si.baseUrl = BaseUrl_;
+            return si;
+        }
+
+        protected override string Send_Invoice(long RowID_)
+        {
+            TaxOperations.POS.SendInvoices si = New_SendInvoices(GN_Company_ID_);
+            si.SendOneInvoice(InvoiceType_, RowID_);
+            return si.ErrDesc;
+        }
+
+        protected override string Inquiry_Invoice(long RowID_)
+        {
+            TaxOperations.POS.SendInvoices si = New_SendInvoices(GN_Company_ID_);
+            si.InquiryOneInvoicByReferenceId(InvoiceType_, RowID_);
+            return si.ErrDesc;
+        }
+
+        protected override string Revoke_Invoice(long RowID_)
+        {
+            TaxOperations.POS.SendInvoices si = New_SendInvoices(GN_Company_ID_);
+            si.RevokeOneInvoice(InvoiceType_, RowID_);
+            return si.ErrDesc;
+        }
     }
 }

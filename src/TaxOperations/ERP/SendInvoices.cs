@@ -110,6 +110,12 @@ namespace BriveTra.TaxOperations.ERP
                 _api.GetServerInformation();
                 _api.RequestToken();
 
+                // Tvam and cop are recalculated and committed in their own transaction before
+                // the invoice is read and built. A failure there ends the send quietly here, because the
+                // helper has already shown its own message box.
+                if (!Update_Database_SendOneInvoice_BeforeSend(InvoiceType_, InvoiceRowID_))
+                    return;
+
                 Reports reports = new Reports();
 
                 DataTable t = new DataTable();
@@ -129,12 +135,6 @@ namespace BriveTra.TaxOperations.ERP
                     default:
                         break;
                 }
-
-                // Tvam and cop are recalculated and committed in their own transaction before
-                // anything is built. A failure there ends the send quietly here, because the
-                // helper has already shown its own message box.
-                if (!Update_Database_SendOneInvoice_BeforeSend(InvoiceType_, InvoiceRowID_))
-                    return;
 
                 // Prepare Data
                 string s_billid = "";

@@ -138,17 +138,16 @@ namespace BriveTra.TaxOperations.POS
                 DataTable WhDocD_Table = new DataTable();
                 DataTable Company_Table = new DataTable();
 
-                // The header and the lines are read before the recalculation below runs. Columns
-                // that Update_Database_SendOneInvoice_BeforeSend rewrites keep their earlier
-                // values in these tables.
-                WhDocH_Table = _Reports.WhDocH(InvoiceRowID_); // شناسه تراکنش
-                WhDocD_Table = _Reports.WhDocD_For_TaxPayer(InvoiceRowID_); // شناسه تراکنش
-
                 // بهنگام سازی بانک اطلاعاتی قبل از ارسال
                 if (!Update_Database_SendOneInvoice_BeforeSend(InvoiceType_, InvoiceRowID_))
                 {
                     return;
                 }
+
+                // The header and the lines are read after the recalculation above, so they carry
+                // the figures it wrote.
+                WhDocH_Table = _Reports.WhDocH(InvoiceRowID_); // شناسه تراکنش
+                WhDocD_Table = _Reports.WhDocD_For_TaxPayer(InvoiceRowID_); // شناسه تراکنش
 
 
                 string TaxPayer_taxid = "";

@@ -2,7 +2,35 @@
 INSERT INTO GN_Company (RowName, EconomicNumber, IsActive) VALUES (N'شرکت نمونه بازرگانی', N'14003778990', 1);
 
 INSERT INTO GN_AppSetting (GN_Company_ID, MemoryID, PrivateKey, PrivateKeyReadingMode, PrivateKeyFileName, BaseUrl, EXE_Version, EXE_Version_BriveTraPayerSys)
-VALUES (1, N'A1B2C3', N'', 0, N'', N'', N'1.0.0', N'1.0.0');
+VALUES (1, N'A1B2C3', N'-----BEGIN PRIVATE KEY-----
+MIIEvgIBADANBgkqhkiG9w0BAQEFAASCBKgwggSkAgEAAoIBAQCWgrgqwuP5sBxw
+pBBAy2igVQrYSgV2bL2IoEOGZrSxQW2Csk+ypCruHUp/xXJ0xuWvVXARL7E+PlU/
+c/p8mMq+Zqh/2a8cfigW9VOdSqdLSuAFvmzL7fAZ3KFxDPyTbSPy7Ag+kuHmNkkt
+rKSpFV7yGnMMen77bOhBtESZRxLEUHXztorc/ZeU/NGw+QnC4rNg1W+ITd4pm+KS
+B/e5QG1E2HinMAkb9aknfC1dktscTZ4sn4XSTMh8yAHiDgQ7BR9TqKwmS3n/kRTj
+EUMx60c4QoVX3nhOeV8btVjtX5cjqty7rHeuVYxQOJX7EWn+Cp1sI7veDidNucWv
+2HAX+4pLAgMBAAECggEAAcqUfo3LQNGDxSNuvhatrBrXAjP/VKV+q/2cUCEwzVtF
+/mQ45ptll2fp1xN2hUVIvol5x/qVVXRQd2zd8lWvNAzsvHjOyLwHph5NXHXi/9Zo
+TCk0CklOrkAd+8Z3yxllcCK3BmehIKhMvqprW0fR1XfTHrbmg/+L1BxdJKXf5045
+LGhzdD/eF2oI43B4ss0Tnfl6/dZFmti4mKpeNHnxOskWNEivwfdFngS4EdwA8ZGl
+ij029sF66VGnE7CB7ijX8ophovb4NtpZYSjgMM5tulShj6xF+wo8X+vxatJn3Rix
+NRnGArTKHHF3e9Y+1ud232EECyc1bXoneG/WA7f3QQKBgQDKl0z8iEgeYhnmTjsM
+UXWDpGMUgkIjcJpPGVRGzurnkidPIfxBQtq0teZNd821mB5qETD6MDrwTmD6TBbG
+s2jQUQ/KMHfWHVS0Amr6jDeUF4TTY0dAEiXuM8hNKn0HLYJY4zZ91u/S8oOOLivA
+N2kLWx5GfoSw5cHJigLNAmUl4wKBgQC+MI5cNryVAPUzG2dMc3g1TH8qrFv+n0yW
+9HJrtxXybFow8ofJmmiMTq9yFlIC3es6tXDGuD3u5LMLFXIdJY0tFDZc7HAioRD6
+o4UFJC+V/yVxhwZERsHo+jN/seBePN49rXjkrcfq2UA2olG/t28ZqqhwEQNdPMhp
+kwa4PFJ2eQKBgHkWU7KAtjJKylYoHgzvx0BGid3hOSy7ic+LQR8NX8PHTG10z7Qm
+BFiMfDmDSNWoNU2KNu7i0ud8wWP5BIgBBb21Ja3gqE+2ukDZTR2xnyqJoB9EsHpw
+HnGwS6Erqw0WO1lrfM9cH33C67SYjhfWRpe9/2t9BUxCF0Chl6j3LIOnAoGBAKYN
+tv4EPHrML0nD71jsqFPAynbzrg6N/0z9eLlbTSowOD7sQmpfClEWklBF9KzUHYFQ
+0XpveoON4lUXEF8qXiyxrRVMyksx3aU4B/gJNBL+hi6s+We7b6p+aWBgacld05x+
+TUM8B4Sg0lPhPQbqnXIHcrEF6a4KV+D1obRR1p3hAoGBAMULQbGq1bJibdQv4Lpb
+3UrZTVxgQFb6KBPjdGIc5YbDaDHbTCxLg9XfKdl2H0yiQcGwmZ5ZDhuga/riwI2N
+UbwKrStM6aXsmSEDUHcI/kgUlSS6o4C5FOns06GcPU8MqArmv1hVAloDWo8idOr8
+oLrooasC8EnRtl0JwJpT9GJ9
+-----END PRIVATE KEY-----',
+0, N'stubs/TaxServer/taxpayer/A1B2C3.key.pem', N'http://127.0.0.1:18080/req/api/self-tsp', N'1.0.0', N'1.0.0');
 
 INSERT INTO GN_Currencies (GN_Company_ID, ISO_4217_AlphabeticCode, ISO_4217_NumericCode, CurrencyName_FA, CurrencyName_EN, IsActive) VALUES
 (1, N'IRR', N'364', N'ریال ایران', N'Iranian Rial', 1),
