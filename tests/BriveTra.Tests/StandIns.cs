@@ -26,19 +26,22 @@ namespace BriveTra.Tests
             PublicVariable.LastErr_ = "";
         }
 
-        /// <summary>Writes a copy of a sample invoice (header and lines) as a new one, and returns its RowID.</summary>
+        /// <summary>
+        /// Writes a copy of a sample invoice (header and lines) as a new one dated 1403/01/15, outside
+        /// the sample dates, and returns its RowID.
+        /// </summary>
         public static long Copy_Invoice(string CnString_, string Header_, string Lines_, string Parent_, long RowID_)
         {
             using (var cn = new SqlConnection(CnString_))
             {
                 cn.Open();
-                long NewID_ = Copy_Rows(cn, Header_, "RowID", RowID_, null, 0);
+                long NewID_ = Copy_Rows(cn, Header_, "RowID", RowID_, "FDate", "1403/01/15");
                 Copy_Rows(cn, Lines_, Parent_, RowID_, Parent_, NewID_);
                 return NewID_;
             }
         }
 
-        private static long Copy_Rows(SqlConnection cn_, string Table_, string Where_, long ID_, string Set_, long SetValue_)
+        private static long Copy_Rows(SqlConnection cn_, string Table_, string Where_, long ID_, string Set_, object SetValue_)
         {
             var dt = new DataTable();
             var select = new SqlCommand($"SELECT * FROM {Table_} WHERE {Where_} = @ID", cn_);
