@@ -54,7 +54,7 @@ namespace BriveTra.Tests
             var r = new ERP.Reports();
 
             Assert.Equal(new long[] { 1001, 1002 }, DocNos(r.SL_InvoiceH(1, true, true, "1402/05/01", "1402/06/30", 1)));
-            Assert.Equal(new long[] { 1002, 1003 }, DocNos(r.SL_InvoiceH(1, true, false, "1402/06/01", "", 1)));
+            Assert.Equal(new long[] { 1002, 1003 }, DocNos(r.SL_InvoiceH(1, true, true, "1402/06/01", "1402/12/29", 1)));
             Assert.Empty(DocNos(r.SL_InvoiceH(1, true, true, "1402/01/01", "1402/12/29", (int)ERP.Enums.TP_Fix_SendStatus.نتیجه_استعلام_ارسال_موفق)));
             Assert.Equal(new long[] { 5001 }, DocNos(r.SL_InvoiceReturnH(1, false, true, "", "1402/12/29", 1)));
             Assert.Equal(new[] { "دفتر یادداشت", "خودکار آبی" }, r.SL_InvoiceD(1).Rows.Cast<DataRow>().Select(x => (string)x["CM_Good_ID_N"]));

@@ -6,10 +6,11 @@ namespace BriveTra.Tests
     /// <summary>
     /// Runs a step of a form the way a user would and closes every window that opens meanwhile
     /// (message boxes and other modal dialogs), telling which opened: its type, and a message box's text.
+    /// Answer_, where given, gets each dialog first, to fill it in and press its buttons.
     /// </summary>
     internal static class Dialogs
     {
-        public static List<string> Run(Action action_)
+        public static List<string> Run(Action action_, Action<Form> Answer_ = null)
         {
             var opened = new List<string>();
             var before = Application.OpenForms.Cast<Form>().ToList();
@@ -22,7 +23,8 @@ namespace BriveTra.Tests
                     var text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
                     opened.Add(text != null ? (string)text.GetValue(f) : f.GetType().FullName);
                     before.Add(f);
-                    f.Close();
+                    Answer_?.Invoke(f);
+                    if (f.Visible) f.Close();
                 }
             };
             timer.Start();

@@ -47,6 +47,13 @@ namespace BriveTra.Tests
             empty.form.Close();
         }
 
+        /// <summary>Leaves out the invoices that other tests copy, which are dated after the sample ones.</summary>
+        private static void Sample_Dates_Only(Form form_)
+        {
+            Dialogs.Find<CheckBox>(form_, "chkFDate_2").Checked = true;
+            Dialogs.Find<TextBox>(form_, "txtFDate_2").Text = "1402/12/29";
+        }
+
         private static long[] DocNos(Form form_, string grid_ = "dgvInvoiceH")
         {
             var dt = (DataTable)Dialogs.Find<DataGridView>(form_, grid_).DataSource;
@@ -57,6 +64,7 @@ namespace BriveTra.Tests
         public void ERP_List_Shows_The_Invoices_Of_The_Chosen_Filters_And_Their_Lines()
         {
             var form = new Forms.ERP.FrmSendInvoices();
+            Sample_Dates_Only(form);
             Assert.Empty(Dialogs.Run(form.Show));
             Assert.Equal(new long[] { 1001, 1002, 1003 }, DocNos(form));
             Assert.Equal(2, Dialogs.Find<DataGridView>(form, "dgvInvoiceD").Rows.Count);
@@ -72,7 +80,6 @@ namespace BriveTra.Tests
             Assert.Equal(new long[] { 5001 }, DocNos(form));
             Assert.Equal(1, Dialogs.Find<DataGridView>(form, "dgvInvoiceD").Rows.Count);
 
-            Dialogs.Find<CheckBox>(form, "chkFDate_2").Checked = true;
             Dialogs.Find<TextBox>(form, "txtFDate_2").Text = "1402/13/01";
             Assert.Equal(new[] { "تا تاریخ: تاریخ معتبر نیست" }, Dialogs.Run(form.Fill_Grid));
             form.Close();
@@ -82,6 +89,7 @@ namespace BriveTra.Tests
         public void POS_List_Shows_The_Documents_Of_The_Chosen_Type_And_Search_Words()
         {
             var form = new Forms.POS.FrmSendInvoices();
+            Sample_Dates_Only(form);
             Assert.Empty(Dialogs.Run(form.Show));
             Assert.Equal(new long[] { 2001, 2002, 2003 }, DocNos(form));
 

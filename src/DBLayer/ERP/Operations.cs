@@ -1996,6 +1996,13 @@ namespace BriveTra.DBLayer.ERP
                 //میزان مالیات کالا
                 decimal TaxPercent_ = 0;
                 TaxPercent_ = report.Get_SL_InvoiceD_TaxPercent(RowID_);
+                // A return line's figures are in SL_InvoiceReturnD, under its own RowID.
+                if (TableName_.ToUpper() == "SL_InvoiceReturnD".ToUpper())
+                {
+                    DataTable dt_Line = report.SL_InvoiceReturnD_By_RowID(RowID_);
+                    TotalPrice_ = dt_Line.Rows.Count > 0 ? Validating.GetNumericValue(dt_Line.Rows[0]["TotalPrice"]) : 0;
+                    TaxPercent_ = dt_Line.Rows.Count > 0 ? Validating.GetNumericValue(dt_Line.Rows[0]["TaxPercent"]) : 0;
+                }
 
                 //مبالغی که به آن تخفیف تعلق گرفته
                 decimal TotalPriceAfterDiscount_ = 0;

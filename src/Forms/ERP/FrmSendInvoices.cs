@@ -91,5 +91,33 @@ namespace BriveTra.Forms.ERP
             si.RevokeOneInvoice(InvoiceType_, RowID_);
             return si.ErrDesc;
         }
+
+        protected override void Open_EditInvoiceD(long RowID_, BriveTra.General.Enums.FormMode formMode_)
+        {
+            FrmEditInvoiceD frm = new FrmEditInvoiceD();
+            frm.InvoiceType_ = InvoiceType_;
+            frm.RowID_ = RowID_;
+            frm.GN_Company_ID_ = GN_Company_ID_;
+            frm.formMode = formMode_;
+            frm.CalledForm = this;
+            frm.ShowDialog();
+        }
+
+        protected override void Open_EditInvoice(long RowID_, BriveTra.General.Enums.FormMode formMode_)
+        {
+            FrmEditInvoice frm = new FrmEditInvoice();
+            frm.InvoiceType_ = InvoiceType_;
+            frm.RowID_ = RowID_;
+            frm.formMode = formMode_;
+            frm.CalledForm = this;
+            frm.ShowDialog();
+        }
+
+        protected override void Open_EditGN_AppSetting()
+        {
+            FrmEditGN_AppSetting frm = new FrmEditGN_AppSetting();
+            frm.GN_Company_ID_ = GN_Company_ID_;
+            frm.ShowDialog();
+        }
     }
 }

@@ -32,6 +32,9 @@ namespace BriveTra.Forms.General
         protected Button btnSend;
         protected Button btnInquiry;
         protected Button btnRevoke;
+        protected Button btnEditInvoice;
+        protected Button btnEditInvoiceD;
+        protected Button btnEditGN_AppSetting;
         protected SplitContainer splitContainer1;
         protected DataGridView dgvInvoiceH;
         protected DataGridView dgvInvoiceD;
@@ -59,6 +62,25 @@ namespace BriveTra.Forms.General
         protected abstract string Inquiry_Invoice(long RowID_);
 
         protected abstract string Revoke_Invoice(long RowID_);
+
+        protected abstract void Open_EditInvoiceD(long RowID_, BriveTra.General.Enums.FormMode formMode_);
+
+        protected abstract void Open_EditInvoice(long RowID_, BriveTra.General.Enums.FormMode formMode_);
+
+        protected abstract void Open_EditGN_AppSetting();
+
+        /// <summary>
+        /// فاکتوری که ارسال شده و در انتظار نتیجه است یا پذیرفته شده (وضعیت 2 و 3) فقط نمایش داده
+        /// می‌شود؛ فاکتور ارسال نشده یا ناموفق (1 و 4) ویرایش می‌شود
+        /// </summary>
+        private BriveTra.General.Enums.FormMode FormMode_
+        {
+            get
+            {
+                int TP_Fix_SendStatus_ID_ = Convert.ToInt32(cboTP_Fix_SendStatus.SelectedValue);
+                return TP_Fix_SendStatus_ID_ == 1 || TP_Fix_SendStatus_ID_ == 4 ? BriveTra.General.Enums.FormMode.ویرایش : BriveTra.General.Enums.FormMode.نمایش;
+            }
+        }
 
         private void FrmSendInvoices_Load(object sender, EventArgs e)
         {
@@ -89,6 +111,23 @@ namespace BriveTra.Forms.General
         {
             if (MessageBox.Show("فاکتورهای انتخاب شده در سامانه مودیان ابطال شوند؟", "ابطال", MessageBoxButtons.YesNo) != DialogResult.Yes) return;
             Run_For_Selected(Revoke_Invoice);
+        }
+
+        private void btnEditInvoiceD_Click(object sender, EventArgs e)
+        {
+            if (dgvInvoiceD.CurrentRow == null) return;
+            Open_EditInvoiceD(Convert.ToInt64(dgvInvoiceD.CurrentRow.Cells["RowID"].Value), FormMode_);
+        }
+
+        private void btnEditInvoice_Click(object sender, EventArgs e)
+        {
+            if (dgvInvoiceH.CurrentRow == null) return;
+            Open_EditInvoice(Convert.ToInt64(dgvInvoiceH.CurrentRow.Cells["RowID"].Value), FormMode_);
+        }
+
+        private void btnEditGN_AppSetting_Click(object sender, EventArgs e)
+        {
+            Open_EditGN_AppSetting();
         }
 
         private void dgvInvoiceH_SelectionChanged(object sender, EventArgs e)
@@ -253,6 +292,9 @@ namespace BriveTra.Forms.General
             this.btnSend = new Button();
             this.btnInquiry = new Button();
             this.btnRevoke = new Button();
+            this.btnEditInvoice = new Button();
+            this.btnEditInvoiceD = new Button();
+            this.btnEditGN_AppSetting = new Button();
             this.splitContainer1 = new SplitContainer();
             this.dgvInvoiceH = new DataGridView();
             this.dgvInvoiceD = new DataGridView();
@@ -406,6 +448,9 @@ namespace BriveTra.Forms.General
             //
             // pnlButtons
             //
+            this.pnlButtons.Controls.Add(this.btnEditGN_AppSetting);
+            this.pnlButtons.Controls.Add(this.btnEditInvoiceD);
+            this.pnlButtons.Controls.Add(this.btnEditInvoice);
             this.pnlButtons.Controls.Add(this.btnRevoke);
             this.pnlButtons.Controls.Add(this.btnInquiry);
             this.pnlButtons.Controls.Add(this.btnSend);
@@ -459,6 +504,39 @@ namespace BriveTra.Forms.General
             this.btnRevoke.UseVisualStyleBackColor = true;
             this.btnRevoke.Click += new EventHandler(this.btnRevoke_Click);
             //
+            // btnEditInvoice
+            //
+            this.btnEditInvoice.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            this.btnEditInvoice.Location = new Point(502, 8);
+            this.btnEditInvoice.Name = "btnEditInvoice";
+            this.btnEditInvoice.Size = new Size(110, 25);
+            this.btnEditInvoice.TabIndex = 13;
+            this.btnEditInvoice.Text = "ویرایش سربرگ";
+            this.btnEditInvoice.UseVisualStyleBackColor = true;
+            this.btnEditInvoice.Click += new EventHandler(this.btnEditInvoice_Click);
+            //
+            // btnEditInvoiceD
+            //
+            this.btnEditInvoiceD.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            this.btnEditInvoiceD.Location = new Point(386, 8);
+            this.btnEditInvoiceD.Name = "btnEditInvoiceD";
+            this.btnEditInvoiceD.Size = new Size(110, 25);
+            this.btnEditInvoiceD.TabIndex = 14;
+            this.btnEditInvoiceD.Text = "ویرایش ردیف";
+            this.btnEditInvoiceD.UseVisualStyleBackColor = true;
+            this.btnEditInvoiceD.Click += new EventHandler(this.btnEditInvoiceD_Click);
+            //
+            // btnEditGN_AppSetting
+            //
+            this.btnEditGN_AppSetting.Anchor = AnchorStyles.Top | AnchorStyles.Left;
+            this.btnEditGN_AppSetting.Location = new Point(116, 8);
+            this.btnEditGN_AppSetting.Name = "btnEditGN_AppSetting";
+            this.btnEditGN_AppSetting.Size = new Size(150, 25);
+            this.btnEditGN_AppSetting.TabIndex = 19;
+            this.btnEditGN_AppSetting.Text = "تنظیمات سامانه مودیان";
+            this.btnEditGN_AppSetting.UseVisualStyleBackColor = true;
+            this.btnEditGN_AppSetting.Click += new EventHandler(this.btnEditGN_AppSetting_Click);
+            //
             // splitContainer1
             //
             this.splitContainer1.Dock = DockStyle.Fill;
@@ -494,6 +572,7 @@ namespace BriveTra.Forms.General
             this.dgvInvoiceD.RowHeadersVisible = false;
             this.dgvInvoiceD.SelectionMode = DataGridViewSelectionMode.FullRowSelect;
             this.dgvInvoiceD.TabIndex = 0;
+            this.dgvInvoiceD.CellDoubleClick += (s, e) => btnEditInvoiceD.PerformClick();
             //
             // FrmSendInvoices
             //

@@ -15,6 +15,9 @@ namespace BriveTra.Forms.POS
             this.label2.Text = "نوع سند";
             this.label4.Visible = true;
             this.txtSearch.Visible = true;
+            this.btnEditInvoice.Visible = false;
+            this.btnEditInvoiceD.Visible = false;
+            this.btnEditGN_AppSetting.Visible = false;
             this.Name = "FrmSendInvoices";
             this.Text = "ارسال اسناد فروش POS به سامانه مودیان";
         }
@@ -95,6 +98,18 @@ namespace BriveTra.Forms.POS
             TaxOperations.POS.SendInvoices si = New_SendInvoices(GN_Company_ID_);
             si.RevokeOneInvoice(InvoiceType_, RowID_);
             return si.ErrDesc;
+        }
+
+        protected override void Open_EditInvoiceD(long RowID_, BriveTra.General.Enums.FormMode formMode_)
+        {
+        }
+
+        protected override void Open_EditInvoice(long RowID_, BriveTra.General.Enums.FormMode formMode_)
+        {
+        }
+
+        protected override void Open_EditGN_AppSetting()
+        {
         }
     }
 }

@@ -1,5 +1,5 @@
 -- Sample rows of the ERP database for trying BriveTra against the SQL Server stand-in.
-INSERT INTO GN_Company (RowName, EconomicNumber, IsActive) VALUES (N'شرکت نمونه بازرگانی', N'14003778990', 1);
+INSERT INTO GN_Company (RowName, EconomicNumber, IsActive) VALUES (N'شرکت نمونه بازرگانی', N'14003778990', 1), (N'شرکت نمونه خدماتی', N'', 1);
 
 INSERT INTO GN_AppSetting (GN_Company_ID, MemoryID, PrivateKey, PrivateKeyReadingMode, PrivateKeyFileName, BaseUrl, EXE_Version, EXE_Version_BriveTraPayerSys)
 VALUES (1, N'A1B2C3', N'-----BEGIN PRIVATE KEY-----
@@ -30,7 +30,8 @@ TUM8B4Sg0lPhPQbqnXIHcrEF6a4KV+D1obRR1p3hAoGBAMULQbGq1bJibdQv4Lpb
 UbwKrStM6aXsmSEDUHcI/kgUlSS6o4C5FOns06GcPU8MqArmv1hVAloDWo8idOr8
 oLrooasC8EnRtl0JwJpT9GJ9
 -----END PRIVATE KEY-----',
-0, N'stubs/TaxServer/taxpayer/A1B2C3.key.pem', N'http://127.0.0.1:18080/req/api/self-tsp', N'1.0.0', N'1.0.0');
+0, N'stubs/TaxServer/taxpayer/A1B2C3.key.pem', N'http://127.0.0.1:18080/req/api/self-tsp', N'1.0.0', N'1.0.0'),
+(2, N'', N'', 0, N'', N'', N'1.0.0', N'1.0.0');
 
 INSERT INTO GN_Currencies (GN_Company_ID, ISO_4217_AlphabeticCode, ISO_4217_NumericCode, CurrencyName_FA, CurrencyName_EN, IsActive) VALUES
 (1, N'IRR', N'364', N'ریال ایران', N'Iranian Rial', 1),
