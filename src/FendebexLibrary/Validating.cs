@@ -6,7 +6,7 @@ namespace FendebexLibrary
     /// <summary>
     /// خواندن امن مقادیر و یکسان‌سازی متن فارسی و عربی
     /// </summary>
-    public static class Validating
+    public class Validating
     {
         #region Values
         /// <summary>

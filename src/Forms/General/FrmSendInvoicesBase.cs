@@ -35,6 +35,7 @@ namespace BriveTra.Forms.General
         protected Button btnEditInvoice;
         protected Button btnEditInvoiceD;
         protected Button btnEditGN_AppSetting;
+        protected Button btnEditInvoiceBatch;
         protected SplitContainer splitContainer1;
         protected DataGridView dgvInvoiceH;
         protected DataGridView dgvInvoiceD;
@@ -295,6 +296,7 @@ namespace BriveTra.Forms.General
             this.btnEditInvoice = new Button();
             this.btnEditInvoiceD = new Button();
             this.btnEditGN_AppSetting = new Button();
+            this.btnEditInvoiceBatch = new Button();
             this.splitContainer1 = new SplitContainer();
             this.dgvInvoiceH = new DataGridView();
             this.dgvInvoiceD = new DataGridView();
@@ -449,6 +451,7 @@ namespace BriveTra.Forms.General
             // pnlButtons
             //
             this.pnlButtons.Controls.Add(this.btnEditGN_AppSetting);
+            this.pnlButtons.Controls.Add(this.btnEditInvoiceBatch);
             this.pnlButtons.Controls.Add(this.btnEditInvoiceD);
             this.pnlButtons.Controls.Add(this.btnEditInvoice);
             this.pnlButtons.Controls.Add(this.btnRevoke);
@@ -525,6 +528,17 @@ namespace BriveTra.Forms.General
             this.btnEditInvoiceD.Text = "ویرایش ردیف";
             this.btnEditInvoiceD.UseVisualStyleBackColor = true;
             this.btnEditInvoiceD.Click += new EventHandler(this.btnEditInvoiceD_Click);
+            //
+            // btnEditInvoiceBatch (shown by POS only)
+            //
+            this.btnEditInvoiceBatch.Anchor = AnchorStyles.Top | AnchorStyles.Right;
+            this.btnEditInvoiceBatch.Location = new Point(280, 8);
+            this.btnEditInvoiceBatch.Name = "btnEditInvoiceBatch";
+            this.btnEditInvoiceBatch.Size = new Size(100, 25);
+            this.btnEditInvoiceBatch.TabIndex = 15;
+            this.btnEditInvoiceBatch.Text = "وضعیت گروهی";
+            this.btnEditInvoiceBatch.UseVisualStyleBackColor = true;
+            this.btnEditInvoiceBatch.Visible = false;
             //
             // btnEditGN_AppSetting
             //

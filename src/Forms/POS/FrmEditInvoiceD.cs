@@ -8,6 +8,9 @@ namespace BriveTra.Forms.POS;
 
 public class FrmEditInvoiceD : Form
 {
+    // Inside a form, the inherited Validating event hides FendebexLibrary.Validating; this names the class again.
+    private new class Validating : FendebexLibrary.Validating { }
+
     #region Form Designer Generated Code
 
     public FrmEditInvoiceD()

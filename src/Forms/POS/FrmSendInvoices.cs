@@ -15,9 +15,8 @@ namespace BriveTra.Forms.POS
             this.label2.Text = "نوع سند";
             this.label4.Visible = true;
             this.txtSearch.Visible = true;
-            this.btnEditInvoice.Visible = false;
-            this.btnEditInvoiceD.Visible = false;
-            this.btnEditGN_AppSetting.Visible = false;
+            this.btnEditInvoiceBatch.Visible = true;
+            this.btnEditInvoiceBatch.Click += new EventHandler(this.btnEditInvoiceBatch_Click);
             this.Name = "FrmSendInvoices";
             this.Text = "ارسال اسناد فروش POS به سامانه مودیان";
         }
@@ -102,14 +101,46 @@ namespace BriveTra.Forms.POS
 
         protected override void Open_EditInvoiceD(long RowID_, BriveTra.General.Enums.FormMode formMode_)
         {
+            FrmEditInvoiceD frm = new FrmEditInvoiceD();
+            frm.InvoiceType_ = InvoiceType_;
+            frm.RowID_ = RowID_;
+            frm.GN_Company_ID_ = GN_Company_ID_;
+            frm.formMode = formMode_;
+            frm.CalledForm = this;
+            frm.ShowDialog();
         }
 
         protected override void Open_EditInvoice(long RowID_, BriveTra.General.Enums.FormMode formMode_)
         {
+            FrmEditInvoice frm = new FrmEditInvoice();
+            frm.InvoiceType_ = InvoiceType_;
+            frm.RowID_ = RowID_;
+            frm.formMode = formMode_;
+            frm.CalledForm = this;
+            frm.ShowDialog();
         }
 
         protected override void Open_EditGN_AppSetting()
         {
+            FrmEditGN_AppSetting frm = new FrmEditGN_AppSetting();
+            frm.GN_Company_ID_ = GN_Company_ID_;
+            frm.ShowDialog();
+        }
+
+        /// <summary>
+        /// تغییر وضعیت ارسال اسناد انتخاب شده با هم
+        /// </summary>
+        private void btnEditInvoiceBatch_Click(object sender, EventArgs e)
+        {
+            var rows = dgvInvoiceH.SelectedRows.Cast<System.Windows.Forms.DataGridViewRow>().OrderBy(r => r.Index).ToList();
+            if (rows.Count == 0) return;
+
+            FrmEditInvoiceBatch_2 frm = new FrmEditInvoiceBatch_2();
+            frm.RowIDs_ = rows.Select(r => Convert.ToInt64(r.Cells["RowID"].Value)).ToArray();
+            frm.DocNos_ = rows.Select(r => Convert.ToString(r.Cells["DocNo"].Value)).ToArray();
+            frm.InvoiceType_ = InvoiceType_;
+            frm.CalledForm = this;
+            frm.ShowDialog();
         }
     }
 }
