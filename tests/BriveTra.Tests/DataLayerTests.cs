@@ -66,10 +66,10 @@ namespace BriveTra.Tests
             var r = new POS.Reports();
             int sale = (int)POS.Enums.Fix_WhDocType2_ID.فاکتور_فروش;
 
-            Assert.Equal(new long[] { 2001, 2002, 2003 }, DocNos(r.WhDocH(1, sale, false, false, "", "", 1, "")));
+            Assert.Equal(new long[] { 2001, 2002, 2003 }, DocNos(r.WhDocH(1, sale, false, true, "", "1402/12/29", 1, "")));
             Assert.Equal(new long[] { 2002 }, DocNos(r.WhDocH(1, sale, true, true, "1402/06/01", "1402/06/01", 1, "")));
-            Assert.Equal(new long[] { 2001 }, DocNos(r.WhDocH(1, sale, false, false, "", "", 1, "آفتاب")));
-            Assert.Equal(new long[] { 2003 }, DocNos(r.WhDocH(1, sale, false, false, "", "", 1, "صندوق  1635")));
+            Assert.Equal(new long[] { 2001 }, DocNos(r.WhDocH(1, sale, false, true, "", "1402/12/29", 1, "آفتاب")));
+            Assert.Equal(new long[] { 2003 }, DocNos(r.WhDocH(1, sale, false, true, "", "1402/12/29", 1, "صندوق  1635")));
             Assert.Equal(new long[] { 3001 }, DocNos(r.WhDocH(1, (int)POS.Enums.Fix_WhDocType2_ID.فاکتور_برگشت_از_فروش, false, false, "", "", 1, "")));
             Assert.Equal(new object[] { 3m, 2m }, r.WhDocD(1).Rows.Cast<DataRow>().Select(x => x["Quantity"]));
         }
