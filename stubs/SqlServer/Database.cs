@@ -202,7 +202,8 @@ namespace SqlServerStandIn
 
     /// <summary>
     /// The only place where T-SQL is changed for SQLite: the isolation-level and other SET statements
-    /// are dropped, ISNULL becomes IFNULL, '+' next to a string becomes '||', N'…' loses its N,
+    /// and the table hint WITH (UPDLOCK) are dropped (one SQLite connection serves every session, so
+    /// there is nothing to lock), ISNULL becomes IFNULL, '+' next to a string becomes '||', N'…' loses its N,
     /// 'True'/'False' become 1/0 (how SQL Server compares them with a BIT), and in a schema an IDENTITY
     /// primary key becomes SQLite's AUTOINCREMENT key.
     /// </summary>
@@ -214,6 +215,7 @@ namespace SqlServerStandIn
 
         public static string ToSqlite(string tsql)
         {
+            tsql = Regex.Replace(tsql, @"\bWITH\s*\(\s*UPDLOCK\s*\)", "", RegexOptions.IgnoreCase);
             var tokens = new List<(char kind, string text)>();
             for (Match m = Token.Match(tsql); m.Success && m.Length > 0; m = m.NextMatch())
             {

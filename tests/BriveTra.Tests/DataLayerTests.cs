@@ -77,11 +77,18 @@ namespace BriveTra.Tests
         [Fact]
         public void Counter_Hands_Out_One_Then_Two()
         {
+            // A pool of one connection: a call that kept its connection would leave the next none.
+            PublicVariable.CnStringERP += ";Max Pool Size=1;Connect Timeout=2";
+            PublicVariable.CnStringPOS += ";Max Pool Size=1;Connect Timeout=2";
             var r = new ERP.Reports();
 
-            Assert.Equal("1", r.Get_New_CounterValue(90, 1));
-            Assert.Equal("2", r.Get_New_CounterValue(90, 1));
-            Assert.Equal("1", new POS.Reports().Get_New_CounterValue(90, 1));
+            Assert.Empty(Dialogs.Run(() =>
+            {
+                Assert.Equal("1", r.Get_New_CounterValue(90, 1));
+                Assert.Equal("2", r.Get_New_CounterValue(90, 1));
+                Assert.Equal("1", new POS.Reports().Get_New_CounterValue(90, 1));
+                Assert.Equal("2", new POS.Reports().Get_New_CounterValue(90, 1));
+            }));
         }
 
         [Fact]
@@ -97,8 +104,9 @@ namespace BriveTra.Tests
                 Assert.True(o.Calc_and_Update_SL_Invoice_OR_SL_InvoiceReturn_TaxPayer_cop(1, "SL_InvoiceH"));
 
                 var r = new ERP.Reports();
-                // 3 x 1000 less 10%, and 2 x 1000 less a fixed 200, both at 9% tax; 2000 paid in cash.
-                AssertLines(r.SL_InvoiceD_For_TaxPayer(1), new[] { 3000m, 300m, 2700m, 243m, 2943m, 1199m, 99m }, new[] { 2000m, 200m, 1800m, 162m, 1962m, 799m, 66m });
+                // 3 x 1000 less 10%, and 2 x 1000 less a fixed 200, both at 9% tax; 2000 paid in cash,
+                // which the lines share (cop) by their amount after discount, within cap.
+                AssertLines(r.SL_InvoiceD_For_TaxPayer(1), new[] { 3000m, 300m, 2700m, 243m, 2943m, 1100m, 99m }, new[] { 2000m, 200m, 1800m, 162m, 1962m, 733m, 66m });
                 AssertHeader(r.SL_InvoiceH(1).Rows[0], 5000m, 500m, 4500m, 405m, 0m, 4905m, 1834m, 2666m, 165m);
                 tran.Rollback();
             }
@@ -117,7 +125,7 @@ namespace BriveTra.Tests
                 Assert.True(o.Calc_and_Update_SL_Invoice_OR_SL_InvoiceReturn_TaxPayer_cop(1));
 
                 var r = new POS.Reports();
-                AssertLines(r.WhDocD_For_TaxPayer(1), new[] { 3000m, 300m, 2700m, 243m, 2943m, 1199m, 99m }, new[] { 2000m, 200m, 1800m, 162m, 1962m, 799m, 66m });
+                AssertLines(r.WhDocD_For_TaxPayer(1), new[] { 3000m, 300m, 2700m, 243m, 2943m, 1100m, 99m }, new[] { 2000m, 200m, 1800m, 162m, 1962m, 733m, 66m });
                 AssertHeader(r.WhDocH(1).Rows[0], 5000m, 500m, 4500m, 405m, 0m, 4905m, 1834m, 2666m, 165m);
                 tran.Rollback();
             }

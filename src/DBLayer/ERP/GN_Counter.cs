@@ -160,9 +160,6 @@ namespace BriveTra.DBLayer.ERP
                 };
 
                 string SqlStr = "";
-                // READ UNCOMMITTED lets this count see rows written by other transactions that
-                // have not yet committed.
-                SqlStr += " SET TRANSACTION ISOLATION LEVEL READ UNCOMMITTED; \n";
                 SqlStr += "SELECT COUNT(*)\n";
                 SqlStr += "FROM GN_Counter A\n";
                 SqlStr += "WHERE (A.GN_Company_ID = @GN_Company_ID)\n";
@@ -212,9 +209,10 @@ namespace BriveTra.DBLayer.ERP
                 };
 
                 string SqlStr = "";
-                SqlStr += " SET TRANSACTION ISOLATION LEVEL READ UNCOMMITTED; \n";
+                // UPDLOCK holds the row until the caller's transaction ends, so a second caller
+                // waits here and reads the value this one stores.
                 SqlStr += "SELECT A.CounterValue\n";
-                SqlStr += "FROM GN_Counter A\n";
+                SqlStr += "FROM GN_Counter A WITH (UPDLOCK)\n";
                 SqlStr += "WHERE (A.GN_Company_ID = @GN_Company_ID)\n";
                 SqlStr += "AND (A.GN_Fix_CounterName_ID = @GN_Fix_CounterName_ID)\n";
 
@@ -259,9 +257,9 @@ namespace BriveTra.DBLayer.ERP
                     // result "".
                     retVal = Convert.ToString(Convert.ToInt64(Get_CounterValue(GN_Company_ID_, GN_Fix_CounterName_ID_)) + 1);
 
-                    // The update's bool result is ignored, so the new value is returned even when
-                    // it was not stored.
-                    Update_CounterValue(GN_Company_ID_, GN_Fix_CounterName_ID_, retVal);
+                    // A value that was not stored is not handed out: the result is then "".
+                    if (!Update_CounterValue(GN_Company_ID_, GN_Fix_CounterName_ID_, retVal))
+                        retVal = "";
                 }
             }
             catch (Exception err)

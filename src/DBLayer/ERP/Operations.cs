@@ -2250,9 +2250,8 @@ namespace BriveTra.DBLayer.ERP
                 //-----------------------------------------------
                 //محاسبه سهم پول نقد جزئیات
                 decimal TaxPayer_cop_Tot = 0;
-                // Each line gets shares in proportion to tadis. Decimal division by zero throws
-                // even when cap is 0, so an invoice with lines and a tadis of 0 fails here and
-                // returns false.
+                // Each line gets shares in proportion to its adis over tadis, so the lines' cop
+                // add up to cap. With a tadis of 0 every line gets 0.
                 for (int i = 0; i < dt_child.Rows.Count; i++)
                 {
                     Int64 RowID_child = -1;
@@ -2261,10 +2260,10 @@ namespace BriveTra.DBLayer.ERP
 
                     RowID_child = Convert.ToInt64(Validating.GetNumericValue(dt_child.Rows[i]["RowID"]));
                     decimal TaxPayer_vam_ = Convert.ToDecimal(Validating.GetNumericValue(dt_child.Rows[i]["TaxPayer_vam"]));
-                    // cop uses the line's tsstam, but vop uses the line's vam, and both are scaled
+                    // cop uses the line's adis, but vop uses the line's vam, and both are scaled
                     // by cap / tadis.
-                    TaxPayer_cop_ = Convert.ToDecimal(Validating.GetNumericValue(dt_child.Rows[i]["TaxPayer_tsstam"])) * TaxPayer_cap_ / TaxPayer_tadis_;
-                    TaxPayer_vop_child_ = TaxPayer_vam_ * TaxPayer_cap_ / TaxPayer_tadis_;
+                    TaxPayer_cop_ = TaxPayer_tadis_ == 0 ? 0 : Convert.ToDecimal(Validating.GetNumericValue(dt_child.Rows[i]["TaxPayer_adis"])) * TaxPayer_cap_ / TaxPayer_tadis_;
+                    TaxPayer_vop_child_ = TaxPayer_tadis_ == 0 ? 0 : TaxPayer_vam_ * TaxPayer_cap_ / TaxPayer_tadis_;
                     // The total is built from the untrimmed vop values and trimmed only once at
                     // the end, so it can differ by a small remainder from the sum of the trimmed
                     // line values.

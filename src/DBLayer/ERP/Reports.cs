@@ -723,6 +723,14 @@ namespace BriveTra.DBLayer.ERP
             {
                 MessageBox.Show(ex.Message);
             }
+            finally
+            {
+                // Closing also rolls back the transaction when it was not committed.
+                if (cn.State == ConnectionState.Open)
+                {
+                    cn.Close();
+                }
+            }
             return rstValue_;
         }
 

@@ -163,9 +163,6 @@ namespace BriveTra.DBLayer.POS
                     Transaction = _transaction
                 };
                 var sqlComText = "";
-                // READ UNCOMMITTED lets the check see rows from other uncommitted transactions, so
-                // the result can change once they roll back.
-                sqlComText += " SET TRANSACTION ISOLATION LEVEL READ UNCOMMITTED; \n";
                 sqlComText += "SELECT COUNT(*)\n";
                 sqlComText += "FROM GN_Counter A\n";
                 sqlComText += "WHERE (A.Company_ID = @Company_ID)\n";
@@ -211,9 +208,10 @@ namespace BriveTra.DBLayer.POS
                     Transaction = _transaction
                 };
                 var sqlComText = "";
-                sqlComText += " SET TRANSACTION ISOLATION LEVEL READ UNCOMMITTED; \n";
+                // UPDLOCK holds the row until the caller's transaction ends, so a second caller
+                // waits here and reads the value this one stores.
                 sqlComText += "SELECT A.CounterValue\n";
-                sqlComText += "FROM GN_Counter A\n";
+                sqlComText += "FROM GN_Counter A WITH (UPDLOCK)\n";
                 sqlComText += "WHERE (A.Company_ID = @Company_ID)\n";
                 sqlComText += "AND (A.GN_Fix_CounterName_ID = @GN_Fix_CounterName_ID)\n";
 
@@ -236,7 +234,7 @@ namespace BriveTra.DBLayer.POS
         }
         /// <summary>
         /// Returns the next serial as text and stores it as the new current value; "" means the row
-        /// could not be created or read.
+        /// could not be created, read or stored.
         /// </summary>
         public string Get_New_CounterValue(int Company_ID_, int GN_Fix_CounterName_ID_)
         {
@@ -254,10 +252,9 @@ namespace BriveTra.DBLayer.POS
                 // non-numeric text throws and is caught below.
                 result = Convert.ToString(Convert.ToInt64(Get_CounterValue(Company_ID_, GN_Fix_CounterName_ID_)) + 1);
 
-                // The result of the update is ignored, so the value is returned even when storing
-                // it fails. Read and update are separate statements, so two callers on different
-                // transactions can both get the same number.
-                Update_CounterValue(Company_ID_, GN_Fix_CounterName_ID_, result);
+                // A value that was not stored is not handed out: the result is then "".
+                if (!Update_CounterValue(Company_ID_, GN_Fix_CounterName_ID_, result))
+                    result = "";
             }
             catch (Exception err)
             {

@@ -1888,18 +1888,17 @@ namespace BriveTra.DBLayer.POS
 
                     decimal WhDocD_TaxPayer_vam_ = Convert.ToDecimal(Validating.GetNumericValue(dt_WhDocD.Rows[k]["TaxPayer_vam"], 0));
 
-                    // Despite its name, this local holds the line total TaxPayer_tsstam, not the
-                    // line's tax price.
-                    WhDocD_TaxPrice_ =Convert.ToDecimal(Validating.GetNumericValue(dt_WhDocD.Rows[k]["TaxPayer_tsstam"], 0));
+                    // Despite its name, this local holds the line's after-discount amount
+                    // TaxPayer_adis, not the line's tax price.
+                    WhDocD_TaxPrice_ =Convert.ToDecimal(Validating.GetNumericValue(dt_WhDocD.Rows[k]["TaxPayer_adis"], 0));
 
-                    // Each line's cop is its tsstam scaled by cap/tadis, so line shares follow the
-                    // line totals. When tadis is 0, this throws DivideByZeroException, which ends
-                    // the whole method with false before any header field is written. When cap is
-                    // 0, that is, when there is no cash amount, every line gets 0.
-                    WhDocD_Default_Cop_ = WhDocD_TaxPrice_ * TaxPayer_cap_ / TaxPayer_tadis_;
+                    // Each line's cop is its adis scaled by cap/tadis, so the lines' cop add up to
+                    // cap. When tadis is 0, or when cap is 0, that is, when there is no cash
+                    // amount, every line gets 0.
+                    WhDocD_Default_Cop_ = TaxPayer_tadis_ == 0 ? 0 : WhDocD_TaxPrice_ * TaxPayer_cap_ / TaxPayer_tadis_;
                     // vop uses the same cap/tadis ratio, applied to the line's stored VAT
-                    // (TaxPayer_vam) instead of its total.
-                    WhDocD_Default_Vop_ = WhDocD_TaxPayer_vam_ * TaxPayer_cap_ / TaxPayer_tadis_;
+                    // (TaxPayer_vam) instead of its adis.
+                    WhDocD_Default_Vop_ = TaxPayer_tadis_ == 0 ? 0 : WhDocD_TaxPayer_vam_ * TaxPayer_cap_ / TaxPayer_tadis_;
 
                     // The header tvop is summed from uncut line values and cut only once at the
                     // end. Because of this, it can differ from the sum of the cut line vop values

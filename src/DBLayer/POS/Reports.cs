@@ -648,6 +648,14 @@ namespace BriveTra.DBLayer.POS
             {
                 MessageBox.Show(ex.Message);
             }
+            finally
+            {
+                // Closing also rolls back the transaction when it was not committed.
+                if (cnn.State == ConnectionState.Open)
+                {
+                    cnn.Close();
+                }
+            }
 
             return return_;
         }
