@@ -56,6 +56,8 @@ namespace BriveTra.Forms.ERP
             FrmReturn_GN_Currencies frm = new FrmReturn_GN_Currencies();
             frm.GN_Company_ID_ = GN_Company_ID_;
             frm.ShowDialog();
+            // The choice stays in the form's fields after it is disposed.
+            frm.Dispose();
 
             if (frm.IsSelected == true)
             {
@@ -330,6 +332,7 @@ namespace BriveTra.Forms.ERP
             frm.txtValue_RightToLeft = RightToLeft.No;
 
             frm.ShowDialog();
+            frm.Dispose();
 
             // A cancelled dialog changes nothing. An empty or non-numeric entry becomes 0 and is
             // written as a zero discount.
@@ -952,7 +955,7 @@ namespace BriveTra.Forms.ERP
                 if (FendebexLibrary.Validating.Is_Numeric(this.txtTaxPayer_tsstam.Text) == false)
                 {
                     MessageBox.Show("مبلغ کل کالا/خدمت صحیح نمی باشد", "خطا", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    tabControl1.SelectedTab = tabPage_General;
+                    tabControl1.SelectedTab = tabPage_RowInfo;
                     this.txtTaxPayer_tsstam.Focus();
                     return false;
                 }
@@ -960,7 +963,7 @@ namespace BriveTra.Forms.ERP
                 if (Convert.ToDecimal(this.txtTaxPayer_tsstam.Text) < 0)
                 {
                     MessageBox.Show("مبلغ کل کالا/خدمت نمی تواند عددی منفی باشد", "خطا", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                    tabControl1.SelectedTab = tabPage_General;
+                    tabControl1.SelectedTab = tabPage_RowInfo;
                     this.txtTaxPayer_tsstam.Focus();
                     return false;
                 }

@@ -1408,6 +1408,8 @@ public class FrmEditInvoiceD : Form
         objForm.GN_Company_ID_ = GN_Company_ID_;
 
         objForm.ShowDialog();
+        // The choice stays in the form's fields after it is disposed.
+        objForm.Dispose();
 
         if (objForm.IsSelected)
         {
@@ -1632,6 +1634,7 @@ public class FrmEditInvoiceD : Form
         objForm.txtValue_RightToLeft = RightToLeft.No;
 
         objForm.ShowDialog();
+        objForm.Dispose();
 
         decimal DiscountTot_ = 0;
 
@@ -2258,14 +2261,14 @@ public class FrmEditInvoiceD : Form
             if (Validating.Is_Numeric(txtTaxPayer_tsstam.Text) == false)
             {
                 MessageBox.Show("مبلغ کل کالا/خدمت صحیح نمی باشد", "خطا", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                tabControl1.SelectedTab = tabPage_General;
+                tabControl1.SelectedTab = tabPage_RowInfo;
                 txtTaxPayer_tsstam.Focus();
                 return false;
             }
             if (Convert.ToDecimal(txtTaxPayer_tsstam.Text) < 0)
             {
                 MessageBox.Show("مبلغ کل کالا/خدمت نمی تواند عددی منفی باشد", "خطا", MessageBoxButtons.OK, MessageBoxIcon.Error);
-                tabControl1.SelectedTab = tabPage_General;
+                tabControl1.SelectedTab = tabPage_RowInfo;
                 txtTaxPayer_tsstam.Focus();
                 return false;
             }
