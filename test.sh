@@ -9,7 +9,7 @@ if ! command -v mono >/dev/null || ! command -v xvfb-run >/dev/null || ! command
 fi
 dotnet build BriveTra.sln
 data=$(mktemp -d)
-export BRIVETRA_SQLSERVER=127.0.0.1,${BRIVETRA_SQL_PORT:-14330}
+export BRIVETRA_SQLSERVER=127.0.0.1,${BRIVETRA_SQL_PORT:-14330} BRIVETRA_TAXSERVER_DATA=$data/tax
 trap 'kill $standin_pids 2>/dev/null; rm -rf "$data"' EXIT
 source stubs/start.sh "$data"
 xvfb-run -a mono "${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe" \

@@ -60,7 +60,7 @@ namespace BriveTra.TaxOperations
                     // written as 1.
                     TaxCollectData.Sample.Fendebex.PublicVariables.TaxInvoiceHeader_.Inty = (int)inty.صورتحساب_الکترونیکی_نوع_اول;
                     TaxCollectData.Sample.Fendebex.PublicVariables.TaxInvoiceHeader_.Inp = (int)inp.الگوی_اول_فروش;
-                    TaxCollectData.Sample.Fendebex.PublicVariables.TaxInvoiceHeader_.Ins = (int)ins.اصلی;
+                    TaxCollectData.Sample.Fendebex.PublicVariables.TaxInvoiceHeader_.Ins = (int)(InvoiceType_ == InvoiceType.فاکتور_برگشت_از_فروش ? ins.برگشت_از_فروش : ins.اصلی);
                     TaxCollectData.Sample.Fendebex.PublicVariables.TaxInvoiceHeader_.Tins = Convert.ToString(dt_InvoiceH.Rows[0]["EconomicNumber"]);
                     TaxCollectData.Sample.Fendebex.PublicVariables.TaxInvoiceHeader_.Tob = (int)Tob.حقیقی;
                     // Convert.ToDecimal throws on a DBNull total, which leaves the header partly

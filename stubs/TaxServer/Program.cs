@@ -3,7 +3,8 @@
 // a token to a memory id whose request is signed with the key it keeps for it (keys/<memoryId>.pub.pem),
 // checks each invoice packet, answers a uid and a reference number for each, and answers an inquiry
 // with SUCCESS for a packet that passed its checks and FAILED, with the reasons, for one that did not.
-// What it received is kept in <data folder>/packets.json, so an inquiry after a restart still answers.
+// What it received (each invoice as sent, with its answer) is kept in <data folder>/packets.json, so an
+// inquiry after a restart still answers.
 //
 // Start: dotnet run --project stubs/TaxServer -- <port> <data folder>
 using System.Net;
@@ -18,7 +19,7 @@ namespace TaxServerStandIn
 {
     public class Received
     {
-        public string ReferenceNumber, Uid, MemoryId, Taxid, Status;
+        public string ReferenceNumber, Uid, MemoryId, Taxid, Status, Data;
         public List<string> Errors = new();
     }
 
@@ -108,7 +109,7 @@ namespace TaxServerStandIn
         /// <summary>Checks one packet against what it says and what the server holds, and keeps it.</summary>
         private static PacketResponse Receive(Packet packet, string memoryId)
         {
-            var r = new Received { ReferenceNumber = Guid.NewGuid().ToString(), Uid = packet.Uid, MemoryId = memoryId };
+            var r = new Received { ReferenceNumber = Guid.NewGuid().ToString(), Uid = packet.Uid, MemoryId = memoryId, Data = packet.Data };
             if (packet.MemoryId != memoryId) r.Errors.Add("The packet's memory id is not the token's");
             if (!Verify(memoryId, packet.Data, packet.Signature)) r.Errors.Add("The signature does not match the key of memory id " + memoryId);
             var invoice = JsonConvert.DeserializeObject<InvoiceDto>(packet.Data ?? "null");

@@ -12,6 +12,9 @@ namespace BriveTra.Tests
     {
         public static readonly string SqlServer = Environment.GetEnvironmentVariable("BRIVETRA_SQLSERVER") ?? "127.0.0.1,14330";
 
+        /// <summary>Where the tax server stand-in keeps what it received (run.sh's, unless test.sh says).</summary>
+        public static readonly string TaxServerData = Environment.GetEnvironmentVariable("BRIVETRA_TAXSERVER_DATA") ?? ".data/tax";
+
         /// <summary>
         /// Also works from the checkout's root, as run.sh does, so that the sample settings' key file
         /// (a path relative to it) is found.
@@ -38,6 +41,19 @@ namespace BriveTra.Tests
                 long NewID_ = Copy_Rows(cn, Header_, "RowID", RowID_, "FDate", "1403/01/15");
                 Copy_Rows(cn, Lines_, Parent_, RowID_, Parent_, NewID_);
                 return NewID_;
+            }
+        }
+
+        /// <summary>Runs an UPDATE that names the row as @ID and takes one value as @Value.</summary>
+        public static void Update_Row(string CnString_, string Sql_, long RowID_, object Value_)
+        {
+            using (var cn = new SqlConnection(CnString_))
+            {
+                cn.Open();
+                var update = new SqlCommand(Sql_, cn);
+                update.Parameters.AddWithValue("@ID", RowID_);
+                update.Parameters.AddWithValue("@Value", Value_);
+                update.ExecuteNonQuery();
             }
         }
 

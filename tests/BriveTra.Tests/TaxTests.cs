@@ -1,6 +1,9 @@
 using System.Data;
 using BriveTra.General;
 using BriveTra.TaxOperations;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using TaxCollectData.Library.Dto.Content;
 using Xunit;
 using ERP = BriveTra.DBLayer.ERP;
 using POS = BriveTra.DBLayer.POS;
@@ -22,10 +25,26 @@ namespace BriveTra.Tests
 
         private static DataRow POS_Document(long RowID_) => new POS.Reports().WhDocH(RowID_).Rows[0];
 
+        /// <summary>
+        /// The invoices the tax server stand-in received, as they were sent, oldest first (the sample ERP
+        /// and POS companies share a memory id, so a tax id can come from both).
+        /// </summary>
+        private static List<InvoiceDto> Received() => JArray.Parse(File.ReadAllText(Path.Combine(StandIns.TaxServerData, "packets.json")))
+            .Select(r => JsonConvert.DeserializeObject<InvoiceDto>((string)r["Data"])).ToList();
+
+        /// <summary>The revoke sent for a tax id: a header whose own serial is the invoice number.</summary>
+        private static void Assert_Revoke_Sent(string Taxid_)
+        {
+            InvoiceHeaderDto revoke = Received().Last(i => i.Header.Irtaxid == Taxid_).Header;
+            Assert.Equal(3, revoke.Ins);
+            Assert.Equal(revoke.Taxid.Substring(11, 10), revoke.Inno);
+        }
+
         [Fact]
         public void ERP_Invoice_Is_Sent_Inquired_And_Revoked()
         {
             long id = StandIns.Copy_Invoice(PublicVariable.CnStringERP, "SL_InvoiceH", "SL_InvoiceD", "SL_InvoiceH_ID", 1);
+            StandIns.Update_Row(PublicVariable.CnStringERP, "UPDATE SL_InvoiceH SET TaxPayer_cdcd = @Value, TaxPayer_pdt = @Value WHERE RowID = @ID", id, "1402/05/12");
 
             Forms.ERP.FrmSendInvoices.New_SendInvoices(1).SendOneInvoice(ERP_Sale, id);
             Assert.Equal("", PublicVariable.LastErr_);
@@ -34,6 +53,9 @@ namespace BriveTra.Tests
             Assert.Matches("^A1B2C3[0-9A-F]{15}[0-9]$", (string)sent["TaxPayer_taxid"]);
             Assert.Matches("^[0-9A-F]{10}$", (string)sent["TaxPayer_Inno"]);
             Assert.NotEqual("", sent["TaxPayer_ReferenceId"]);
+            // Dates go as days since 1970-01-01: 1402/05/12 is 2023-08-03, day 19572.
+            InvoiceDto invoice = Received().Last(i => i.Header.Taxid == (string)sent["TaxPayer_taxid"]);
+            Assert.Equal(new int?[] { 19572, 19572 }, new[] { invoice.Header.Cdcd, invoice.Payments[0].Pdt });
 
             Forms.ERP.FrmSendInvoices.New_SendInvoices(1).InquiryOneInvoicByReferenceId(ERP_Sale, id);
             Assert.Equal(3, ERP_Invoice(id)["TP_Fix_SendStatus_ID"]);
@@ -42,6 +64,7 @@ namespace BriveTra.Tests
             DataRow revoked = ERP_Invoice(id);
             Assert.Equal(true, revoked["TaxPayer_IsRevoked"]);
             Assert.NotEqual(sent["TaxPayer_ReferenceId"], revoked["TaxPayer_ReferenceId"]);
+            Assert_Revoke_Sent((string)sent["TaxPayer_taxid"]);
             Forms.ERP.FrmSendInvoices.New_SendInvoices(1).InquiryOneInvoicByReferenceId(ERP_Sale, id);
             Assert.Equal(3, ERP_Invoice(id)["TP_Fix_SendStatus_ID"]);
 
@@ -91,6 +114,8 @@ namespace BriveTra.Tests
         public void POS_Document_Is_Sent_Inquired_And_Revoked()
         {
             long id = StandIns.Copy_Invoice(PublicVariable.CnStringPOS, "WhDocH", "WhDocD", "WhDocH_ID", 1);
+            // The optional settlement, payment and flight fields left empty; a payment date.
+            StandIns.Update_Row(PublicVariable.CnStringPOS, "UPDATE WhDocH SET TP_Fix_ft_ID = NULL, TP_Fix_setm_ID = NULL, TP_Fix_pmt_ID = NULL, TaxPayer_pv = NULL, TaxPayer_pdt = @Value WHERE RowID = @ID", id, "1402/05/12");
 
             Forms.POS.FrmSendInvoices.New_SendInvoices(1).SendOneInvoice(POS_Sale, id);
             Assert.Equal("", PublicVariable.LastErr_);
@@ -98,12 +123,15 @@ namespace BriveTra.Tests
             Assert.Equal(2, sent["TP_Fix_SendStatus_ID"]);
             Assert.Matches("^A1B2C3[0-9A-F]{15}[0-9]$", (string)sent["TaxPayer_taxid"]);
             Assert.Equal(4905m, sent["TaxPayer_tbill"]);
+            Assert.Equal(19572, Received().Last(i => i.Header.Taxid == (string)sent["TaxPayer_taxid"]).Payments[0].Pdt);
 
             Forms.POS.FrmSendInvoices.New_SendInvoices(1).InquiryOneInvoicByReferenceId(POS_Sale, id);
             Assert.Equal(3, POS_Document(id)["TP_Fix_SendStatus_ID"]);
 
             Forms.POS.FrmSendInvoices.New_SendInvoices(1).RevokeOneInvoice(POS_Sale, id);
+            Assert.Equal("", PublicVariable.LastErr_);
             Assert.Equal(true, POS_Document(id)["TaxPayer_IsRevoked"]);
+            Assert_Revoke_Sent((string)sent["TaxPayer_taxid"]);
             Forms.POS.FrmSendInvoices.New_SendInvoices(1).InquiryOneInvoicByReferenceId(POS_Sale, id);
             Assert.Equal(3, POS_Document(id)["TP_Fix_SendStatus_ID"]);
         }
@@ -127,7 +155,11 @@ namespace BriveTra.Tests
             Assert.Equal("A1B2C3", TaxCollectData.Sample.Fendebex.PublicVariables.MemoryID);
             Assert.Equal("10101234567", h.Tins);
             Assert.Equal(new[] { 5000m, 405m, 405m, 4905m }, new[] { h.Tprdis, h.Tvam, h.Todam, h.Tbill });
-            Assert.Equal(1, h.Inty);
+            Assert.Equal(new[] { 1, 1 }, new[] { h.Inty, h.Ins });
+
+            // A sales return goes with the subject "return from sale".
+            new ___SendInvoiceToTax().SendOneInvoice(1, ___SendInvoiceToTax.InvoiceType.فاکتور_برگشت_از_فروش);
+            Assert.Equal(4, TaxCollectData.Sample.Fendebex.PublicVariables.TaxInvoiceHeader_.Ins);
         }
     }
 }

@@ -246,11 +246,10 @@ namespace BriveTra.TaxOperations.ERP
                 // other result sends Cdcd as null.
                 if (FarsiDate.Test_Date(s_cdcd) == "")
                 {
-                    // The millisecond timestamp is divided by 86400 and then narrowed to int. The
-                    // cast does not check for overflow, so it wraps if the quotient goes past
-                    // int.MaxValue.
-                    long d_cdcd = new DateTimeOffset(Convert.ToDateTime(FarsiDate.En_Date(s_cdcd))).ToUnixTimeMilliseconds();
-                    d_cdcd = d_cdcd / 86400;
+                    // The date is taken at midnight UTC, so its milliseconds divided by those of a
+                    // day give its day count since 1970-01-01, which fits in an int.
+                    long d_cdcd = new DateTimeOffset(Convert.ToDateTime(FarsiDate.En_Date(s_cdcd)), TimeSpan.Zero).ToUnixTimeMilliseconds();
+                    d_cdcd = d_cdcd / 86400000;
                     indatim = (int)d_cdcd;
                 }
                 else
@@ -261,8 +260,8 @@ namespace BriveTra.TaxOperations.ERP
                 // empty string, and is null otherwise.
                 if (FarsiDate.Test_Date(s_pdt) == "")
                 {
-                    long d_pdt = new DateTimeOffset(Convert.ToDateTime(FarsiDate.En_Date(s_pdt))).ToUnixTimeMilliseconds();
-                    d_pdt = d_pdt / 86400;
+                    long d_pdt = new DateTimeOffset(Convert.ToDateTime(FarsiDate.En_Date(s_pdt)), TimeSpan.Zero).ToUnixTimeMilliseconds();
+                    d_pdt = d_pdt / 86400000;
                     s_pdt_ = (int)d_pdt;
                 }
                 else
@@ -983,6 +982,7 @@ namespace BriveTra.TaxOperations.ERP
                     Irtaxid = TaxPayer_taxid, // شماره مالیاتی صورتحساب مرجع در موارد اصلاح و ابطال
                     Indatim = l_indatim,
                     Inty = i_inty, // نوع صورتحساب
+                    Inno = s_invoiceNo, // the serial that the tax id above carries
                     Ins = i_ins, // IRTaxidشماره موضوع صورتحساب
                     Inp = i_inp, // الگوی صورتحساب
                     Tins = b_econimoc_code, // شماره اقتصادی صادر کننده

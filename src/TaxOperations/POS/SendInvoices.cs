@@ -304,8 +304,8 @@ namespace BriveTra.TaxOperations.POS
                 // Cdcd filled; otherwise it is sent as null.
                 if (RahkarLibrary.FarsiDate.Test_Date(TaxPayer_cdcd) == "")
                 {
-                    long TaxPayer_cdcd_Ms = new DateTimeOffset(Convert.ToDateTime(RahkarLibrary.FarsiDate.En_Date(TaxPayer_cdcd))).ToUnixTimeMilliseconds();
-                    TaxPayer_cdcd_Ms /= 86400;
+                    long TaxPayer_cdcd_Ms = new DateTimeOffset(Convert.ToDateTime(RahkarLibrary.FarsiDate.En_Date(TaxPayer_cdcd)), TimeSpan.Zero).ToUnixTimeMilliseconds();
+                    TaxPayer_cdcd_Ms /= 86400000;
                     TaxPayer_cdcd_N = (int)TaxPayer_cdcd_Ms;
                 }
 
@@ -314,8 +314,8 @@ namespace BriveTra.TaxOperations.POS
                 // Test_Date.
                 if (RahkarLibrary.FarsiDate.Test_Date(TaxPayer_pdt) == "")
                 {
-                    long TaxPayer_pdt_Ms = new DateTimeOffset(Convert.ToDateTime(RahkarLibrary.FarsiDate.En_Date(TaxPayer_pdt))).ToUnixTimeMilliseconds();
-                    TaxPayer_pdt_Ms /= 86400;
+                    long TaxPayer_pdt_Ms = new DateTimeOffset(Convert.ToDateTime(RahkarLibrary.FarsiDate.En_Date(TaxPayer_pdt)), TimeSpan.Zero).ToUnixTimeMilliseconds();
+                    TaxPayer_pdt_Ms /= 86400000;
                     TaxPayer_pdt_N = (int)TaxPayer_pdt_Ms;
                 }
 
@@ -993,10 +993,9 @@ namespace BriveTra.TaxOperations.POS
                     TaxPayer_bbc = Convert.ToString(WhDocH_Table.Rows[0]["TaxPayer_bbc"]); // کد گمرک مبدا خریدار
                     TaxPayer_bpn = Convert.ToString(WhDocH_Table.Rows[0]["TaxPayer_bpn"]); // شماره گذرنامه خریدار
 
-                    // Unlike SendOneInvoice, TP_Fix_ft_ID, TP_Fix_setm_ID, TP_Fix_pmt_ID and
-                    // TaxPayer_pv are converted without a fallback here. A DBNull in any of them
-                    // throws into the outer catch before anything is sent.
-                    TaxPayer_ft_ID = Convert.ToInt32(WhDocH_Table.Rows[0]["TP_Fix_ft_ID"]); // نوع قبض اصلاحی * کلیدی
+                    // As in SendOneInvoice, a DBNull in TP_Fix_ft_ID, TP_Fix_setm_ID, TP_Fix_pmt_ID
+                    // or TaxPayer_pv is read as 0.
+                    TaxPayer_ft_ID = Convert.ToInt32(RahkarLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TP_Fix_ft_ID"], 0)); // نوع قبض اصلاحی * کلیدی
 
                     TaxPayer_scln = Convert.ToString(WhDocH_Table.Rows[0]["TaxPayer_scln"]); // شماره سریال قبض اصلاحی بدهکار
 
@@ -1028,7 +1027,7 @@ namespace BriveTra.TaxOperations.POS
 
                     TaxPayer_tocv = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_tocv"], 0)); // مجموع آوردهدی ارزش برابر ریال
 
-                    TaxPayer_setm_ID = Convert.ToInt32(WhDocH_Table.Rows[0]["TP_Fix_setm_ID"]); // روش تسویه
+                    TaxPayer_setm_ID = Convert.ToInt32(RahkarLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TP_Fix_setm_ID"], 0)); // روش تسویه
 
                     TaxPayer_cap = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_cap"], 0));  // شماره عوارض
 
@@ -1041,12 +1040,12 @@ namespace BriveTra.TaxOperations.POS
                     TaxPayer_iinn = Convert.ToString(WhDocH_Table.Rows[0]["TaxPayer_iinn"]); // کد شعبه صادرکننده صورتحساب
                     TaxPayer_acn = Convert.ToString(WhDocH_Table.Rows[0]["TaxPayer_acn"]); // شماره حسابی که فروش به آن واریز شده
                     TaxPayer_trmn = Convert.ToString(WhDocH_Table.Rows[0]["TaxPayer_trmn"]); // شماره ترمینال فروش گیرندهی وجه
-                    TaxPayer_pmt_ID = Convert.ToInt32(WhDocH_Table.Rows[0]["TP_Fix_pmt_ID"]); // روش محاسبه وجه پرداختی
+                    TaxPayer_pmt_ID = Convert.ToInt32(RahkarLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TP_Fix_pmt_ID"], 0)); // روش محاسبه وجه پرداختی
                     TaxPayer_trn = Convert.ToString(WhDocH_Table.Rows[0]["TaxPayer_trn"]); // شماره پیگیری تراکنش شتاب
                     TaxPayer_pcn = Convert.ToString(WhDocH_Table.Rows[0]["TaxPayer_pcn"]); // شماره پیگیری خرید کارتی
                     TaxPayer_pid = Convert.ToString(WhDocH_Table.Rows[0]["TaxPayer_pid"]); // شماره شپا بانکی گیرنده وجه
                     TaxPayer_pdt = Convert.ToString(WhDocH_Table.Rows[0]["TaxPayer_pdt"]); // تاریخ بانکی گیرنده وجه
-                    TaxPayer_pv = Convert.ToInt64(WhDocH_Table.Rows[0]["TaxPayer_pv"]); // ارزش وجه تعهدی
+                    TaxPayer_pv = Convert.ToInt64(RahkarLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_pv"], 0)); // ارزش وجه تعهدی
 
                     TaxPayer_ReferenceId = RahkarLibrary.Validating.GetStringValue(WhDocH_Table.Rows[0]["TaxPayer_ReferenceId"],"");
 
@@ -1095,6 +1094,7 @@ namespace BriveTra.TaxOperations.POS
                     Indatim = TaxPayer_indatim_N,
                     Ins = TaxPayers_Status_Intm,// 3 => ابطال شده ، اصلاح شده
                     Inty = TaxPayer_inty_ID,
+                    Inno = Counter_Invoice_Inno.ToString("X").PadLeft(10, '0'), // the serial that the tax id above carries
                     Inp = TaxPayer_inp_ID,
                     Tins = TaxPayer_tins, // شماره اقتصادی فروشنده
                 };
