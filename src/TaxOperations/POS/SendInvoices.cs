@@ -9,7 +9,6 @@ using System.Data.SqlClient;
 
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using RahkarLibrary = FendebexLibrary;
 
 namespace BriveTra.TaxOperations.POS
 {
@@ -234,7 +233,7 @@ namespace BriveTra.TaxOperations.POS
                     // numeric value. Columns passed straight to Convert.ToInt32 or
                     // Convert.ToDecimal do not get this fallback, and a DBNull there throws into
                     // the outer catch.
-                    TaxPayer_ft_ID = Convert.ToInt32(RahkarLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TP_Fix_ft_ID"], 0)); // نوع قبض اصلاحی * کلیدی
+                    TaxPayer_ft_ID = Convert.ToInt32(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TP_Fix_ft_ID"], 0)); // نوع قبض اصلاحی * کلیدی
 
                     TaxPayer_scln = Convert.ToString(WhDocH_Table.Rows[0]["TaxPayer_scln"]); // شماره سریال قبض اصلاحی بدهکار
 
@@ -260,51 +259,51 @@ namespace BriveTra.TaxOperations.POS
 
                     TaxPayer_tbill = Convert.ToDecimal(WhDocH_Table.Rows[0]["PayablePrice"]); // مجموع کل قبض + مالیات و عوارض * کلیدی
 
-                    TaxPayer_tonw = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_tonw"], 0)); // مجموع وزن خالص (کیلوگرم)
+                    TaxPayer_tonw = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_tonw"], 0)); // مجموع وزن خالص (کیلوگرم)
 
-                    TaxPayer_torv = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_torv"], 0)); // مجموع آوردهدی ارزش (یورو)
+                    TaxPayer_torv = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_torv"], 0)); // مجموع آوردهدی ارزش (یورو)
 
-                    TaxPayer_tocv = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_tocv"], 0)); // مجموع آوردهدی ارزش برابر ریال
+                    TaxPayer_tocv = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_tocv"], 0)); // مجموع آوردهدی ارزش برابر ریال
 
-                    TaxPayer_setm_ID = Convert.ToInt32(RahkarLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TP_Fix_setm_ID"], 0)); // روش تسویه
+                    TaxPayer_setm_ID = Convert.ToInt32(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TP_Fix_setm_ID"], 0)); // روش تسویه
 
-                    TaxPayer_cap = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_cap"], 0));  // شماره عوارض
+                    TaxPayer_cap = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_cap"], 0));  // شماره عوارض
 
-                    TaxPayer_insp = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_insp"], 0));  // شماره مالیات
+                    TaxPayer_insp = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_insp"], 0));  // شماره مالیات
 
-                    TaxPayer_tvop = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_tvop"], 0));  // شماره حق بیمه
+                    TaxPayer_tvop = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_tvop"], 0));  // شماره حق بیمه
 
-                    TaxPayer_Tax17 = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_Tax17"], 0)); // جمع کل قبض با احتساب موارد مؤثر در مالیات بر ارزش افزوده
+                    TaxPayer_Tax17 = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_Tax17"], 0)); // جمع کل قبض با احتساب موارد مؤثر در مالیات بر ارزش افزوده
 
                     TaxPayer_iinn = Convert.ToString(WhDocH_Table.Rows[0]["TaxPayer_iinn"]); // کد شعبه صادرکننده صورتحساب
                     TaxPayer_acn = Convert.ToString(WhDocH_Table.Rows[0]["TaxPayer_acn"]); // شماره حسابی که فروش به آن واریز شده
                     TaxPayer_trmn = Convert.ToString(WhDocH_Table.Rows[0]["TaxPayer_trmn"]); // شماره ترمینال فروش گیرندهی وجه
-                    TaxPayer_pmt_ID = Convert.ToInt32(RahkarLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TP_Fix_pmt_ID"], 0)); // روش محاسبه وجه پرداختی
+                    TaxPayer_pmt_ID = Convert.ToInt32(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TP_Fix_pmt_ID"], 0)); // روش محاسبه وجه پرداختی
                     TaxPayer_trn = Convert.ToString(WhDocH_Table.Rows[0]["TaxPayer_trn"]); // شماره پیگیری تراکنش شتاب
                     TaxPayer_pcn = Convert.ToString(WhDocH_Table.Rows[0]["TaxPayer_pcn"]); // شماره پیگیری خرید کارتی
                     TaxPayer_pid = Convert.ToString(WhDocH_Table.Rows[0]["TaxPayer_pid"]); // شماره شپا بانکی گیرنده وجه
                     TaxPayer_pdt = Convert.ToString(WhDocH_Table.Rows[0]["TaxPayer_pdt"]); // تاریخ بانکی گیرنده وجه
-                    TaxPayer_pv = Convert.ToInt64(RahkarLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_pv"], 0)); // ارزش وجه تعهدی
+                    TaxPayer_pv = Convert.ToInt64(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_pv"], 0)); // ارزش وجه تعهدی
 
                     // This value is read but is not used later in this method.
-                    TaxPayer_ReferenceId = RahkarLibrary.Validating.GetStringValue(WhDocH_Table.Rows[0]["TaxPayer_ReferenceId"],"");
+                    TaxPayer_ReferenceId = FendebexLibrary.Validating.GetStringValue(WhDocH_Table.Rows[0]["TaxPayer_ReferenceId"],"");
 
                     // The header's Tvam, Todam and Tbill are taken from these three columns, not
                     // from TotalTaxPriceItems, TotalIncreasePrice and PayablePrice read above.
                     TaxPayer_tvam_sh_fo = Convert.ToDecimal(WhDocH_Table.Rows[0]["TaxPayer_tvam"]); // مجموع مالیات بر ارزش افزوده به تومان
-                    TaxPayer_todam_sh_fo = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_todam"], 0)); // مجموع عوارض به تومان
-                    TaxPayer_tbill_sh_fo = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_tbill"], 0)); // مجموع کل به تومان
+                    TaxPayer_todam_sh_fo = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_todam"], 0)); // مجموع عوارض به تومان
+                    TaxPayer_tbill_sh_fo = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_tbill"], 0)); // مجموع کل به تومان
                 }
 
                 //اطلاعات فاکتور
-                TaxPayer_indatim = Convert.ToDateTime(RahkarLibrary.FarsiDate.En_Date(FactDate)); // زمان قبض * کلیدی
+                TaxPayer_indatim = Convert.ToDateTime(FendebexLibrary.FarsiDate.En_Date(FactDate)); // زمان قبض * کلیدی
 
                 int? TaxPayer_cdcd_N = null;
                 // Test_Date returning an empty string is treated as a valid date. Only then is
                 // Cdcd filled; otherwise it is sent as null.
-                if (RahkarLibrary.FarsiDate.Test_Date(TaxPayer_cdcd) == "")
+                if (FendebexLibrary.FarsiDate.Test_Date(TaxPayer_cdcd) == "")
                 {
-                    long TaxPayer_cdcd_Ms = new DateTimeOffset(Convert.ToDateTime(RahkarLibrary.FarsiDate.En_Date(TaxPayer_cdcd)), TimeSpan.Zero).ToUnixTimeMilliseconds();
+                    long TaxPayer_cdcd_Ms = new DateTimeOffset(Convert.ToDateTime(FendebexLibrary.FarsiDate.En_Date(TaxPayer_cdcd)), TimeSpan.Zero).ToUnixTimeMilliseconds();
                     TaxPayer_cdcd_Ms /= 86400000;
                     TaxPayer_cdcd_N = (int)TaxPayer_cdcd_Ms;
                 }
@@ -312,9 +311,9 @@ namespace BriveTra.TaxOperations.POS
                 int? TaxPayer_pdt_N = null;
                 // Pdt follows the same rule as Cdcd: it stays null unless TaxPayer_pdt passes
                 // Test_Date.
-                if (RahkarLibrary.FarsiDate.Test_Date(TaxPayer_pdt) == "")
+                if (FendebexLibrary.FarsiDate.Test_Date(TaxPayer_pdt) == "")
                 {
-                    long TaxPayer_pdt_Ms = new DateTimeOffset(Convert.ToDateTime(RahkarLibrary.FarsiDate.En_Date(TaxPayer_pdt)), TimeSpan.Zero).ToUnixTimeMilliseconds();
+                    long TaxPayer_pdt_Ms = new DateTimeOffset(Convert.ToDateTime(FendebexLibrary.FarsiDate.En_Date(TaxPayer_pdt)), TimeSpan.Zero).ToUnixTimeMilliseconds();
                     TaxPayer_pdt_Ms /= 86400000;
                     TaxPayer_pdt_N = (int)TaxPayer_pdt_Ms;
                 }
@@ -489,11 +488,11 @@ namespace BriveTra.TaxOperations.POS
                     switch (InvoiceType_)
                     {
                         case BriveTra.DBLayer.POS.Enums.InvoiceType.فاکتور_فروش:
-                            TaxPayer_outputvalue_sh_fo = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["OutputValue"], 0)); // مبلغ کالا, کلیدی
+                            TaxPayer_outputvalue_sh_fo = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["OutputValue"], 0)); // مبلغ کالا, کلیدی
 
                             break;
                         case BriveTra.DBLayer.POS.Enums.InvoiceType.فاکتور_برگشت_از_فروش:
-                            TaxPayer_outputvalue_sh_fo = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["InputValue"], 0)); // مبلغ کالا, کلیدی
+                            TaxPayer_outputvalue_sh_fo = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["InputValue"], 0)); // مبلغ کالا, کلیدی
 
                             break;
                     }
@@ -501,57 +500,57 @@ namespace BriveTra.TaxOperations.POS
 
                     TaxPayer_CM_MeasureUnit_CodeInTaxSystem = Convert.ToString(WhDocD_Table.Rows[TableRow]["CM_MeasureUnit_CodeInTaxSystem"]); // واحد اندازه گیری کالا * کلیدی
 
-                    TaxPayer_nw = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_nw"], 0)); // مقدار کالا
+                    TaxPayer_nw = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_nw"], 0)); // مقدار کالا
 
-                    TaxPayer_fee = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["UnitPrice"], 0)); // مبلغ واحد, کلیدی
+                    TaxPayer_fee = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["UnitPrice"], 0)); // مبلغ واحد, کلیدی
 
-                    TaxPayer_cfee = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_cfee"], 0)); // مبلغ ارزی
+                    TaxPayer_cfee = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_cfee"], 0)); // مبلغ ارزی
 
                     TaxPayer_cut = Convert.ToString(WhDocD_Table.Rows[TableRow]["ISO_4217_AlphabeticCode"]); // واحد ارزی
 
-                    TaxPayer_exr = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_exr"], 0)); // میزان برابری ارز با ریال
+                    TaxPayer_exr = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_exr"], 0)); // میزان برابری ارز با ریال
 
-                    TaxPayer_ssrv = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_ssrv"], 0)); // ارزش ریالی فروش
+                    TaxPayer_ssrv = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_ssrv"], 0)); // ارزش ریالی فروش
 
-                    TaxPayer_sscv = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_sscv"], 0)); // مبلغ ارزی فروش
+                    TaxPayer_sscv = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_sscv"], 0)); // مبلغ ارزی فروش
 
-                    TaxPayer_prdis = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_prdis"], 0)); // مبلغ قبل از تخفیف, کلیدی
+                    TaxPayer_prdis = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_prdis"], 0)); // مبلغ قبل از تخفیف, کلیدی
 
-                    TaxPayer_dis = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_dis"], 0)); // مبلغ تخفیف
+                    TaxPayer_dis = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_dis"], 0)); // مبلغ تخفیف
 
-                    TaxPayer_adis = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_adis"], 0)); // مبلغ بعد از تخفیف, کلیدی
+                    TaxPayer_adis = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_adis"], 0)); // مبلغ بعد از تخفیف, کلیدی
 
-                    TaxPayer_vra = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPercent"], 0)); // درصد مالیات بر ارزش افزوده, کلیدی
+                    TaxPayer_vra = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPercent"], 0)); // درصد مالیات بر ارزش افزوده, کلیدی
 
-                    TaxPayer_vam = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_vam"], 0)); // مبلغ مالیات بر ارزش افزوده, کلیدی
+                    TaxPayer_vam = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_vam"], 0)); // مبلغ مالیات بر ارزش افزوده, کلیدی
 
                     TaxPayer_odt = Convert.ToString(WhDocD_Table.Rows[TableRow]["TaxPayer_odt"]); // نوع عوارض
 
-                    TaxPayer_odr = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_odr"], 0)); //  درصد عوارض
+                    TaxPayer_odr = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_odr"], 0)); //  درصد عوارض
 
-                    TaxPayer_odam = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_odam"], 0)); // مبلغ عوارض
+                    TaxPayer_odam = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_odam"], 0)); // مبلغ عوارض
 
                     TaxPayer_olt = Convert.ToString(WhDocD_Table.Rows[TableRow]["TaxPayer_olt"]); // نوع عوارض وضع شده
 
-                    TaxPayer_olr = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_olr"], 0)); // درصد عوارض وضع شده
+                    TaxPayer_olr = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_olr"], 0)); // درصد عوارض وضع شده
 
-                    TaxPayer_olam = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_olam"], 0)); // مبلغ عوارض وضع شده
+                    TaxPayer_olam = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_olam"], 0)); // مبلغ عوارض وضع شده
 
-                    TaxPayer_consfee = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_consfee"], 0)); // مبلغ اجرت ساخت
+                    TaxPayer_consfee = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_consfee"], 0)); // مبلغ اجرت ساخت
 
-                    TaxPayer_spro = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_spro"], 0)); // سود فروشنده
+                    TaxPayer_spro = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_spro"], 0)); // سود فروشنده
 
-                    TaxPayer_bros = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_bros"], 0)); // سود خریدار
+                    TaxPayer_bros = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_bros"], 0)); // سود خریدار
 
-                    TaxPayer_tcpbs = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_tcpbs"], 0)); // مبلغ سود و زیان فروش
+                    TaxPayer_tcpbs = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_tcpbs"], 0)); // مبلغ سود و زیان فروش
 
-                    TaxPayer_cop = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_cop"], 0)); // حق بیمه
+                    TaxPayer_cop = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_cop"], 0)); // حق بیمه
 
-                    TaxPayer_vop = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_vop"], 0)); // سایر مالیات، عوارض و همچنین
+                    TaxPayer_vop = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_vop"], 0)); // سایر مالیات، عوارض و همچنین
                     TaxPayer_bsrn = Convert.ToString(WhDocD_Table.Rows[TableRow]["TaxPayer_bsrn"]); // شماره قبض انحصاری
 
                     // ارزش افزوده مبلغ، عوارض و سایر وجوهکلیدی
-                    TaxPayer_tsstam = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_tsstam"], 0)); // مبلغ محصول منهای تخفیف و علاوه بر آن مالیات، عوارض و سایر وجوه (ارزش افزوده)
+                    TaxPayer_tsstam = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_tsstam"], 0)); // مبلغ محصول منهای تخفیف و علاوه بر آن مالیات، عوارض و سایر وجوه (ارزش افزوده)
 
                     
 
@@ -802,13 +801,13 @@ namespace BriveTra.TaxOperations.POS
             string TaxPayer_ReferenceId = "";
             if (WhDocH_Table.Rows.Count > 0)
             {  // اطلاعات سربرگ فاکتور
-                TaxPayer_taxid = RahkarLibrary.Validating.GetStringValue(WhDocH_Table.Rows[0]["TaxPayer_taxid"],"");
-                TaxPayer_ReferenceId = RahkarLibrary.Validating.GetStringValue(WhDocH_Table.Rows[0]["TaxPayer_ReferenceId"],"");
+                TaxPayer_taxid = FendebexLibrary.Validating.GetStringValue(WhDocH_Table.Rows[0]["TaxPayer_taxid"],"");
+                TaxPayer_ReferenceId = FendebexLibrary.Validating.GetStringValue(WhDocH_Table.Rows[0]["TaxPayer_ReferenceId"],"");
             }
 
             // The reference is converted from Persian digits to Latin digits before it is sent,
             // since it may have been stored or entered with Persian numerals.
-            TaxPayer_ReferenceId= RahkarLibrary.Validating.PersianNumbersToEnglishNumber(TaxPayer_ReferenceId);
+            TaxPayer_ReferenceId= FendebexLibrary.Validating.PersianNumbersToEnglishNumber(TaxPayer_ReferenceId);
             List<TaxCollectData.Library.Dto.Content.InquiryResultModel> list = _api.InquiryByReferenceId(new List<string> { TaxPayer_ReferenceId });
             string Result = "";
             // When the list is null, Result stays empty and no status is written.
@@ -995,7 +994,7 @@ namespace BriveTra.TaxOperations.POS
 
                     // As in SendOneInvoice, a DBNull in TP_Fix_ft_ID, TP_Fix_setm_ID, TP_Fix_pmt_ID
                     // or TaxPayer_pv is read as 0.
-                    TaxPayer_ft_ID = Convert.ToInt32(RahkarLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TP_Fix_ft_ID"], 0)); // نوع قبض اصلاحی * کلیدی
+                    TaxPayer_ft_ID = Convert.ToInt32(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TP_Fix_ft_ID"], 0)); // نوع قبض اصلاحی * کلیدی
 
                     TaxPayer_scln = Convert.ToString(WhDocH_Table.Rows[0]["TaxPayer_scln"]); // شماره سریال قبض اصلاحی بدهکار
 
@@ -1021,41 +1020,41 @@ namespace BriveTra.TaxOperations.POS
 
                     TaxPayer_tbill = Convert.ToDecimal(WhDocH_Table.Rows[0]["PayablePrice"]); // مجموع کل قبض + مالیات و عوارض * کلیدی
 
-                    TaxPayer_tonw = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_tonw"], 0)); // مجموع وزن خالص (کیلوگرم)
+                    TaxPayer_tonw = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_tonw"], 0)); // مجموع وزن خالص (کیلوگرم)
 
-                    TaxPayer_torv = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_torv"], 0)); // مجموع آوردهدی ارزش (یورو)
+                    TaxPayer_torv = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_torv"], 0)); // مجموع آوردهدی ارزش (یورو)
 
-                    TaxPayer_tocv = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_tocv"], 0)); // مجموع آوردهدی ارزش برابر ریال
+                    TaxPayer_tocv = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_tocv"], 0)); // مجموع آوردهدی ارزش برابر ریال
 
-                    TaxPayer_setm_ID = Convert.ToInt32(RahkarLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TP_Fix_setm_ID"], 0)); // روش تسویه
+                    TaxPayer_setm_ID = Convert.ToInt32(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TP_Fix_setm_ID"], 0)); // روش تسویه
 
-                    TaxPayer_cap = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_cap"], 0));  // شماره عوارض
+                    TaxPayer_cap = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_cap"], 0));  // شماره عوارض
 
-                    TaxPayer_insp = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_insp"], 0));  // شماره مالیات
+                    TaxPayer_insp = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_insp"], 0));  // شماره مالیات
 
-                    TaxPayer_tvop = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_tvop"], 0));  // شماره حق بیمه
+                    TaxPayer_tvop = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_tvop"], 0));  // شماره حق بیمه
 
-                    TaxPayer_Tax17 = Convert.ToDecimal(RahkarLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_Tax17"], 0)); // جمع کل قبض با احتساب موارد مؤثر در مالیات بر ارزش افزوده
+                    TaxPayer_Tax17 = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_Tax17"], 0)); // جمع کل قبض با احتساب موارد مؤثر در مالیات بر ارزش افزوده
 
                     TaxPayer_iinn = Convert.ToString(WhDocH_Table.Rows[0]["TaxPayer_iinn"]); // کد شعبه صادرکننده صورتحساب
                     TaxPayer_acn = Convert.ToString(WhDocH_Table.Rows[0]["TaxPayer_acn"]); // شماره حسابی که فروش به آن واریز شده
                     TaxPayer_trmn = Convert.ToString(WhDocH_Table.Rows[0]["TaxPayer_trmn"]); // شماره ترمینال فروش گیرندهی وجه
-                    TaxPayer_pmt_ID = Convert.ToInt32(RahkarLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TP_Fix_pmt_ID"], 0)); // روش محاسبه وجه پرداختی
+                    TaxPayer_pmt_ID = Convert.ToInt32(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TP_Fix_pmt_ID"], 0)); // روش محاسبه وجه پرداختی
                     TaxPayer_trn = Convert.ToString(WhDocH_Table.Rows[0]["TaxPayer_trn"]); // شماره پیگیری تراکنش شتاب
                     TaxPayer_pcn = Convert.ToString(WhDocH_Table.Rows[0]["TaxPayer_pcn"]); // شماره پیگیری خرید کارتی
                     TaxPayer_pid = Convert.ToString(WhDocH_Table.Rows[0]["TaxPayer_pid"]); // شماره شپا بانکی گیرنده وجه
                     TaxPayer_pdt = Convert.ToString(WhDocH_Table.Rows[0]["TaxPayer_pdt"]); // تاریخ بانکی گیرنده وجه
-                    TaxPayer_pv = Convert.ToInt64(RahkarLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_pv"], 0)); // ارزش وجه تعهدی
+                    TaxPayer_pv = Convert.ToInt64(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_pv"], 0)); // ارزش وجه تعهدی
 
-                    TaxPayer_ReferenceId = RahkarLibrary.Validating.GetStringValue(WhDocH_Table.Rows[0]["TaxPayer_ReferenceId"],"");
+                    TaxPayer_ReferenceId = FendebexLibrary.Validating.GetStringValue(WhDocH_Table.Rows[0]["TaxPayer_ReferenceId"],"");
 
                     // A missing or non-boolean value is treated as not revoked.
-                    TaxPayer_IsRevoked = RahkarLibrary.Validating.GetBooleanValue(WhDocH_Table.Rows[0]["TaxPayer_IsRevoked"], false);
+                    TaxPayer_IsRevoked = FendebexLibrary.Validating.GetBooleanValue(WhDocH_Table.Rows[0]["TaxPayer_IsRevoked"], false);
                 }
 
                 //اطلاعات فاکتور
 
-                DateTime Fa_Date = Convert.ToDateTime(RahkarLibrary.FarsiDate.En_Date(FactDate));
+                DateTime Fa_Date = Convert.ToDateTime(FendebexLibrary.FarsiDate.En_Date(FactDate));
 
                 Company_Table = _Reports.Company(TaxPayer_Inno);
                 if (Company_Table.Rows.Count > 0)
