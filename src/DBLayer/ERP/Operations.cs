@@ -1706,7 +1706,7 @@ namespace BriveTra.DBLayer.ERP
                 decimal TaxPayer_tprdis_Tot = 0;
                 decimal TaxPayer_tdis_Tot = 0;
                 decimal TaxPayer_tadis_Tot = 0;
-                decimal TaxPayer_sscv_ssrvFlower_Tot = 0;
+                decimal TaxPayer_todam_Tot = 0;
                 decimal TaxPayer_tvam_Tot = 0;
                 decimal TaxPayer_tbill_Tot = 0;
 
@@ -1916,7 +1916,7 @@ namespace BriveTra.DBLayer.ERP
                     TaxPayer_tadis_Tot = TaxPayer_tadis_Tot + TaxPayer_adis_;
                     // todam on the header is the sum of odam plus olam over all lines. It is not
                     // taken from any single column.
-                    TaxPayer_sscv_ssrvFlower_Tot = TaxPayer_sscv_ssrvFlower_Tot + TaxPayer_odam_ + TaxPayer_olam_;
+                    TaxPayer_todam_Tot = TaxPayer_todam_Tot + TaxPayer_odam_ + TaxPayer_olam_;
                 }
 
                 //بروزرسانی هدر
@@ -1942,7 +1942,7 @@ namespace BriveTra.DBLayer.ERP
                     return result;
                 }
                 //مجموع عوارض
-                if (!Update_SL_InvoiceH_OR_SL_InvoiceReturnH_TaxPayer_todam(RowID_, TableName_, TaxPayer_sscv_ssrvFlower_Tot))
+                if (!Update_SL_InvoiceH_OR_SL_InvoiceReturnH_TaxPayer_todam(RowID_, TableName_, TaxPayer_todam_Tot))
                 {
                     return result;
                 }

@@ -710,8 +710,8 @@ namespace BriveTra.DBLayer.ERP
                 cn.Open();
                 SqlTransaction myTrans_;
                 myTrans_ = cn.BeginTransaction();
-                GN_Counter cla = new GN_Counter(myTrans_, cn);
-                rstValue_ = cla.Get_New_CounterValue(
+                GN_Counter gn_counter = new GN_Counter(myTrans_, cn);
+                rstValue_ = gn_counter.Get_New_CounterValue(
                     GN_Company_ID_,
                     GN_Fix_CounterName_ID_);
                 if (rstValue_ != "")

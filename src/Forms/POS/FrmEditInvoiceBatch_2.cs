@@ -179,7 +179,7 @@ namespace BriveTra.Forms.POS
 
                 // Reads the RowID column bound as ValueMember; if the list loaded empty,
                 // SelectedValue is null and Convert.ToInt32 turns it into 0.
-                int __TP_Fix_SendStatus_ID = Convert.ToInt32(cboTP_Fix_SendStatus.SelectedValue);
+                int TP_Fix_SendStatus_ID_ = Convert.ToInt32(cboTP_Fix_SendStatus.SelectedValue);
 
                 progressBar1.Minimum = 0;
                 // Maximum is the row count, so an empty selection gives a 0..0 range, the loop
@@ -187,25 +187,25 @@ namespace BriveTra.Forms.POS
                 progressBar1.Maximum = RowIDs_.Length;
                 progressBar1.Visible = true;
 
-                bool __Failed = false;
+                bool Failed_ = false;
 
                 // Each invoice gets its own UPDATE inside the shared transaction; the first
                 // failure stops the loop and nothing is committed, so the batch is written all or
                 // nothing.
                 for (int i = 0; i < RowIDs_.Length; i++)
                 {
-                    long __RowID = RowIDs_[i];
-                    string __Script = "";
+                    long RowID_ = RowIDs_[i];
+                    string Script_ = "";
 
-                    __Script += "UPDATE WhDocH\n";
+                    Script_ += "UPDATE WhDocH\n";
                     // Both values are numeric, so their text forms are the only parts joined into
                     // the statement.
-                    __Script += "SET TP_Fix_SendStatus_ID = " + __TP_Fix_SendStatus_ID.ToString() + "\n";
-                    __Script += "WHERE (RowID = " + __RowID.ToString() + ")\n";
+                    Script_ += "SET TP_Fix_SendStatus_ID = " + TP_Fix_SendStatus_ID_.ToString() + "\n";
+                    Script_ += "WHERE (RowID = " + RowID_.ToString() + ")\n";
 
-                    if (!o.RunSqlCommand(__Script))
+                    if (!o.RunSqlCommand(Script_))
                     {
-                        __Failed = true;
+                        Failed_ = true;
                         break;
                     }
 
@@ -217,7 +217,7 @@ namespace BriveTra.Forms.POS
 
                 // With no commit, the open transaction is left pending and closing the connection
                 // below discards it, so no chosen invoice is changed on failure.
-                if (!__Failed)
+                if (!Failed_)
                 {
                     tran.Commit();
                     functionReturnValue = true;

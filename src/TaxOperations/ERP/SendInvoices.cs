@@ -143,11 +143,11 @@ namespace BriveTra.TaxOperations.ERP
                 string TaxPayer_irtaxid = "";
                 string s_indatim = "";
                 int? i_inty = 0;
-                int i_inty_ = -1;
+                int i_GN_Company_ID = -1;
                 int? i_inp = 0;
                 int? i_ins = 1;
                 string TaxPayer_tinb = "";
-                int? _Tob = 0;
+                int? Tob = 0;
                 string s_sbc = "";
                 string s_bid = "";
                 string s_bpc = "";
@@ -159,7 +159,7 @@ namespace BriveTra.TaxOperations.ERP
                 string s_crn = "";
                 string s_cdcn = "";
                 string s_cdcd = ""; // int 
-                decimal Tprdis = 0, Tdis = 0, Tadis = 0, _Tax17 = 0;
+                decimal Tprdis = 0, Tdis = 0, Tadis = 0, Tax17 = 0;
 
                 // Footer
                 decimal? Tonw = 0;
@@ -187,7 +187,7 @@ namespace BriveTra.TaxOperations.ERP
                 {
                     // This company id is reused for the issuer economic number lookup and for the
                     // counter. It stays -1 when the header query returns no row.
-                    i_inty_ = Convert.ToInt32(dt_InvoiceH.Rows[0]["GN_Company_ID"]);
+                    i_GN_Company_ID = Convert.ToInt32(dt_InvoiceH.Rows[0]["GN_Company_ID"]);
                     Convert.ToString(dt_InvoiceH.Rows[0]["TaxPayer_taxid"]);
                     TaxPayer_irtaxid = Convert.ToString(dt_InvoiceH.Rows[0]["TaxPayer_irtaxid"]);
                     s_indatim = Convert.ToString(dt_InvoiceH.Rows[0]["FDate"]);
@@ -195,7 +195,7 @@ namespace BriveTra.TaxOperations.ERP
                     i_inp = Convert.ToInt32(dt_InvoiceH.Rows[0]["TP_Fix_inp_ID"]);
                     i_ins = Convert.ToInt32(dt_InvoiceH.Rows[0]["TP_Fix_ins_ID"]);
                     TaxPayer_tinb = Convert.ToString(dt_InvoiceH.Rows[0]["EconomicNumber"]);
-                    _Tob = Convert.ToInt32(dt_InvoiceH.Rows[0]["TP_Fix_tob_ID"]);
+                    Tob = Convert.ToInt32(dt_InvoiceH.Rows[0]["TP_Fix_tob_ID"]);
                     s_sbc = Convert.ToString(dt_InvoiceH.Rows[0]["TaxPayer_sbc"]);
                     s_bid = Convert.ToString(dt_InvoiceH.Rows[0]["TaxPayer_bid"]);
                     s_bpc = Convert.ToString(dt_InvoiceH.Rows[0]["HomePostalCode"]);
@@ -221,7 +221,7 @@ namespace BriveTra.TaxOperations.ERP
                     Cap = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_cap"], 0));
                     Insp = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_insp"], 0));
                     Tvop = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_tvop"], 0));
-                    _Tax17 = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_Tax17"], 0));
+                    Tax17 = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_Tax17"], 0));
                     s_iinn = Convert.ToString(dt_InvoiceH.Rows[0]["TaxPayer_iinn"]);
                     s_acn = Convert.ToString(dt_InvoiceH.Rows[0]["TaxPayer_acn"]);
                     s_trmn = Convert.ToString(dt_InvoiceH.Rows[0]["TaxPayer_trmn"]);
@@ -241,7 +241,7 @@ namespace BriveTra.TaxOperations.ERP
 
                 DateTime s_indatim_en_date = Convert.ToDateTime(FarsiDate.En_Date(s_indatim));
 
-                int? indatim;
+                int? i_cdcd;
                 // An empty result from Test_Date is taken to mean the text is a valid date. Any
                 // other result sends Cdcd as null.
                 if (FarsiDate.Test_Date(s_cdcd) == "")
@@ -250,35 +250,35 @@ namespace BriveTra.TaxOperations.ERP
                     // day give its day count since 1970-01-01, which fits in an int.
                     long d_cdcd = new DateTimeOffset(Convert.ToDateTime(FarsiDate.En_Date(s_cdcd)), TimeSpan.Zero).ToUnixTimeMilliseconds();
                     d_cdcd = d_cdcd / 86400000;
-                    indatim = (int)d_cdcd;
+                    i_cdcd = (int)d_cdcd;
                 }
                 else
-                    indatim = null;
+                    i_cdcd = null;
 
-                int? s_pdt_;
+                int? i_pdt;
                 // Pdt follows the same rule as Cdcd: it is filled only when Test_Date returns an
                 // empty string, and is null otherwise.
                 if (FarsiDate.Test_Date(s_pdt) == "")
                 {
                     long d_pdt = new DateTimeOffset(Convert.ToDateTime(FarsiDate.En_Date(s_pdt)), TimeSpan.Zero).ToUnixTimeMilliseconds();
                     d_pdt = d_pdt / 86400000;
-                    s_pdt_ = (int)d_pdt;
+                    i_pdt = (int)d_pdt;
                 }
                 else
-                    s_pdt_ = null;
+                    i_pdt = null;
 
-                string b_econimoc_code = "";
-                t = reports.GN_Company(i_inty_);
+                string s_tins = "";
+                t = reports.GN_Company(i_GN_Company_ID);
                 if (t.Rows.Count > 0)
                 {
-                    b_econimoc_code = Convert.ToString(t.Rows[0]["EconomicNumber"]);
+                    s_tins = Convert.ToString(t.Rows[0]["EconomicNumber"]);
                 }
 
                 // A buyer type of 0 stops the send before a counter value is taken. By this point
                 // the tvam and cop recalculation above has already been committed. The message is
                 // appended to ErrDesc_, which only the constructor clears, so messages build up
                 // across calls on one instance.
-                if (_Tob == 0)
+                if (Tob == 0)
                 {
                     ErrDesc_ += "نوع شخص خریدار مشخص نشده است\n";
                     return;
@@ -317,7 +317,7 @@ namespace BriveTra.TaxOperations.ERP
                 if (Insp == 0) Insp = null;
                 if (Tvop == 0) Tvop = null;
 
-                long l_invoiceNoInfo = Convert.ToInt64(reports.Get_New_CounterValue(i_inty_, 1));
+                long l_invoiceNoInfo = Convert.ToInt64(reports.Get_New_CounterValue(i_GN_Company_ID, 1));
                 // The counter is written as uppercase hexadecimal and left-padded with zeros to 10
                 // characters, so 255 becomes "FF" and then "00000000FF". The same counter value
                 // goes into GenerateTaxId, which keeps Inno and Taxid in step for this invoice.
@@ -345,9 +345,9 @@ namespace BriveTra.TaxOperations.ERP
                     Inno = s_invoiceNo, // این شماره* منحصر به فرد نیست
                     Ins = i_ins, // IRTaxidشماره موضوع صورتحساب
                     Inp = i_inp, // الگوی صورتحساب
-                    Tins = b_econimoc_code, // شماره اقتصادی صادر کننده
+                    Tins = s_tins, // شماره اقتصادی صادر کننده
                     Tinb = TaxPayer_tinb, // خریدار حقیقی فاقد شماره اقتصادی
-                    Tob = _Tob, // نوع شخص خریدار
+                    Tob = Tob, // نوع شخص خریدار
                     Sbc = s_sbc, // کد شعبه فروشنده
                     Bid = s_bid, // شماره مالیاتی/ شناسه ملی خریدار
                     Bpc = s_bpc, // کد پستی خریدار
@@ -358,7 +358,7 @@ namespace BriveTra.TaxOperations.ERP
                     Scc = s_scc, // کد شعبه گمرک محل صدور مجوز
                     Crn = s_crn, // شماره مجوز گمرگ* ها
                     Cdcn = s_cdcn, // شماره تخلیه و بارگیری
-                    Cdcd = indatim, // تاریخ مجوز* ها
+                    Cdcd = i_cdcd, // تاریخ مجوز* ها
                     Billid = s_billid, // number شماره رسید هایاسنادپرداخت یارانه
                     Tprdis = Tprdis, //  مجموع مبلغ قبل ازکسر تخفیف  
                     Tdis = Tdis, //  مجموع مبلغ تخفیف  
@@ -373,7 +373,7 @@ namespace BriveTra.TaxOperations.ERP
                     Cap = Cap, // الحساب پرداختی
                     Insp = Insp, // الحساب دریافتی
                     Tvop = Tvop, // نوع مالیات سایر
-                    Tax17 = _Tax17, // دی نهایی بعد از کسر  ماده 169مجموع مبلغ مالیات کسر شده ب
+                    Tax17 = Tax17, // دی نهایی بعد از کسر  ماده 169مجموع مبلغ مالیات کسر شده ب
                 };
 
                 // مرحله سوم: آماده سازی بدنه صورتحساب
@@ -384,15 +384,15 @@ namespace BriveTra.TaxOperations.ERP
                 {
                     string s_sstid = Convert.ToString(dt_InvoiceD.Rows[j]["CM_Good_CodeInTaxSystem"]);
                     string s_sstt = Convert.ToString(dt_InvoiceD.Rows[j]["CM_Good_ID_N"]);
-                    decimal i_am = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["Quantity"], 0));
+                    decimal f_am = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["Quantity"], 0));
                     string s_mu = Convert.ToString(dt_InvoiceD.Rows[j]["CM_MeasureUnit_CodeInTaxSystem"]);
-                    decimal? i_nw = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_nw"], 0));
+                    decimal? f_nw = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_nw"], 0));
                     // Fee, Am, Prdis, Dis, Adis, Vra and Vam are not nulled, so a zero is sent as
                     // zero.
                     decimal? f_fee = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["UnitPrice"], 0));
                     decimal? f_cfee = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_cfee"], 0));
                     string s_cut = Convert.ToString(dt_InvoiceD.Rows[j]["ISO_4217_AlphabeticCode"]);
-                    decimal? i_exr = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_exr"], 0));
+                    decimal? f_exr = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_exr"], 0));
                     decimal? f_ssrv = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_ssrv"], 0));
                     decimal? f_sscv = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_sscv"], 0));
                     decimal? Prdis = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_prdis"], 0));
@@ -412,13 +412,13 @@ namespace BriveTra.TaxOperations.ERP
                     decimal? Cop = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_cop"], 0));
                     decimal? Vop = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_vop"], 0));
                     string Bsrn = Convert.ToString(dt_InvoiceD.Rows[j]["TaxPayer_bsrn"]);
-                    decimal? i_vam = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_vam"], 0));
+                    decimal? f_vam = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_vam"], 0));
                     decimal? Tsstam = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_tsstam"], 0));
 
-                    if (i_nw == 0) i_nw = null;
+                    if (f_nw == 0) f_nw = null;
                     if (f_cfee == 0) f_cfee = null;
                     if (s_cut.Trim() == "") s_cut = null;
-                    if (i_exr == 0) i_exr = null;
+                    if (f_exr == 0) f_exr = null;
                     if (f_ssrv == 0) f_ssrv = null;
                     if (f_sscv == 0) f_sscv = null;
                     if (Odt.Trim() == "") Odt = null;
@@ -442,20 +442,20 @@ namespace BriveTra.TaxOperations.ERP
                     {
                         Sstid = s_sstid, // شماره کالایا خدمات
                         Sstt = s_sstt, // شرح کالایا خدمات*
-                        Am = i_am, // تعداد/ حجم/ وزن*
+                        Am = f_am, // تعداد/ حجم/ وزن*
                         Mu = s_mu, // واحد اندازه گیری*
-                        Nw = i_nw, // وزن خالص مصرفی
+                        Nw = f_nw, // وزن خالص مصرفی
                         Fee = f_fee, // مبلغ واحد
                         Cfee = f_cfee, // نرخ برابر ارز
                         Cut = s_cut, // واحد پولی ارز
-                        Exr = i_exr, // TSF_PriceDiff ||  نرخ تسعیر ارز
+                        Exr = f_exr, // TSF_PriceDiff ||  نرخ تسعیر ارز
                         Ssrv = f_ssrv,
                         Sscv = f_sscv,
                         Prdis = Prdis, // مبلغ قبل از تخفیف*
                         Dis = Dis, // مبلغ تخفیف
                         Adis = Adis, // مبلغ بعد از تخفیف*
                         Vra = Vra, // نرخ مالیات برازش افزوده
-                        Vam = i_vam, // مالیات برارزش افزوده*
+                        Vam = f_vam, // مالیات برارزش افزوده*
                         Odt = Odt, // موضوع سایر مالیات و عوارض
                         Odr = Odr, // نرخ سایر مالیات و عوارض
                         Odam = Odam, // تمبر مالیات و عوارض
@@ -483,7 +483,7 @@ namespace BriveTra.TaxOperations.ERP
                     Trn = s_trn, // شماره پیگیری بانکی
                     Pcn = s_pcn, // id (1-50) شماره کارت خریدار
                     Pid = s_pid, // شماره پذیرنده فروشگاهی
-                    Pdt = s_pdt_, // پرداخت تاریخ
+                    Pdt = i_pdt, // پرداخت تاریخ
                     Pv = i_pv, // مبلغ پرداختشده
                 };
 
@@ -863,7 +863,7 @@ namespace BriveTra.TaxOperations.ERP
                 string TaxPayer_irtaxid = "";
                 string s_indatim = "";
                 int? i_inty = 0;
-                int i_inty_ = -1;
+                int i_GN_Company_ID = -1;
                 int? i_inp = 0;
                 int? i_ins = 1;
 
@@ -875,14 +875,14 @@ namespace BriveTra.TaxOperations.ERP
                 bool IsRevoked = false;
                 if (dt_InvoiceH.Rows.Count > 0)
                 {
-                    i_inty_ = Convert.ToInt32(dt_InvoiceH.Rows[0]["GN_Company_ID"]);
+                    i_GN_Company_ID = Convert.ToInt32(dt_InvoiceH.Rows[0]["GN_Company_ID"]);
                     TaxPayer_taxid = Convert.ToString(dt_InvoiceH.Rows[0]["TaxPayer_taxid"]);
                     TaxPayer_irtaxid = Convert.ToString(dt_InvoiceH.Rows[0]["TaxPayer_irtaxid"]);
                     s_indatim = Convert.ToString(dt_InvoiceH.Rows[0]["FDate"]);
                     i_inty = Convert.ToInt32(dt_InvoiceH.Rows[0]["TP_Fix_inty_ID"]);
                     i_inp = Convert.ToInt32(dt_InvoiceH.Rows[0]["TP_Fix_inp_ID"]);
                     string TaxPayer_tinb = Convert.ToString(dt_InvoiceH.Rows[0]["EconomicNumber"]);
-                    int _Tob = Convert.ToInt32(dt_InvoiceH.Rows[0]["TP_Fix_tob_ID"]);
+                    int Tob = Convert.ToInt32(dt_InvoiceH.Rows[0]["TP_Fix_tob_ID"]);
                     string s_sbc = Convert.ToString(dt_InvoiceH.Rows[0]["TaxPayer_sbc"]);
                     string s_bid = Convert.ToString(dt_InvoiceH.Rows[0]["TaxPayer_bid"]);
                     string s_bpc = Convert.ToString(dt_InvoiceH.Rows[0]["HomePostalCode"]);
@@ -895,7 +895,7 @@ namespace BriveTra.TaxOperations.ERP
                     string s_cdcn = Convert.ToString(dt_InvoiceH.Rows[0]["TaxPayer_cdcn"]);
                     s_cdcd = Convert.ToString(dt_InvoiceH.Rows[0]["TaxPayer_cdcd"]);
                     string s_billid = Convert.ToString(dt_InvoiceH.Rows[0]["TaxPayer_billid"]);
-                    decimal Tax17 = Convert.ToDecimal(dt_InvoiceH.Rows[0]["SumItemTot"]);
+                    decimal sumItemTot = Convert.ToDecimal(dt_InvoiceH.Rows[0]["SumItemTot"]);
                     decimal sumDiscountItemTot = Convert.ToDecimal(dt_InvoiceH.Rows[0]["SumDiscountItemTot"]);
                     decimal sumTaxItemTot = Convert.ToDecimal(dt_InvoiceH.Rows[0]["SumTaxItemTot"]);
                     decimal SumInvoiceIncreaseTot = Convert.ToDecimal(dt_InvoiceH.Rows[0]["SumInvoiceIncreaseTot"]);
@@ -907,7 +907,7 @@ namespace BriveTra.TaxOperations.ERP
                     decimal? Cap = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_cap"], 0));
                     decimal? Insp = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_insp"], 0));
                     decimal? Tvop = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_tvop"], 0));
-                    decimal? Tax17_ = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_Tax17"], 0));
+                    decimal? Tax17 = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_Tax17"], 0));
                     string s_iinn = Convert.ToString(dt_InvoiceH.Rows[0]["TaxPayer_iinn"]);
                     string s_acn = Convert.ToString(dt_InvoiceH.Rows[0]["TaxPayer_acn"]);
                     string s_trmn = Convert.ToString(dt_InvoiceH.Rows[0]["TaxPayer_trmn"]);
@@ -925,15 +925,15 @@ namespace BriveTra.TaxOperations.ERP
 
                 DateTime s_indatim_en_date = Convert.ToDateTime(FarsiDate.En_Date(s_indatim));
 
-                int? indatim;
+                int? i_cdcd;
                 if (FarsiDate.Test_Date(s_cdcd) == "")
                 {
                     long d_cdcd = new DateTimeOffset(Convert.ToDateTime(FarsiDate.En_Date(s_cdcd))).ToUnixTimeMilliseconds();
                     d_cdcd = d_cdcd / 86400;
-                    indatim = (int)d_cdcd;
+                    i_cdcd = (int)d_cdcd;
                 }
                 else
-                    indatim = null;
+                    i_cdcd = null;
 
                 string s_pdt_;
                 if (FarsiDate.Test_Date(s_pdt) == "")
@@ -945,11 +945,11 @@ namespace BriveTra.TaxOperations.ERP
                 else
                     s_pdt_ = null;
 
-                string b_econimoc_code = "";
-                t = reports.GN_Company(i_inty_);
+                string s_tins = "";
+                t = reports.GN_Company(i_GN_Company_ID);
                 if (t.Rows.Count > 0)
                 {
-                    b_econimoc_code = Convert.ToString(t.Rows[0]["EconomicNumber"]);
+                    s_tins = Convert.ToString(t.Rows[0]["EconomicNumber"]);
                 }
 
                 // An invoice that is already revoked is refused before a counter value is taken,
@@ -962,7 +962,7 @@ namespace BriveTra.TaxOperations.ERP
 
                 // The revocation uses up its own counter value, in the same hex format as a normal
                 // send.
-                long l_invoiceNoInfo = Convert.ToInt64(reports.Get_New_CounterValue(i_inty_, 1));
+                long l_invoiceNoInfo = Convert.ToInt64(reports.Get_New_CounterValue(i_GN_Company_ID, 1));
                 string s_invoiceNo = l_invoiceNoInfo.ToString("X");
                 s_invoiceNo = s_invoiceNo.PadLeft(10, '0');
 
@@ -985,7 +985,7 @@ namespace BriveTra.TaxOperations.ERP
                     Inno = s_invoiceNo, // the serial that the tax id above carries
                     Ins = i_ins, // IRTaxidشماره موضوع صورتحساب
                     Inp = i_inp, // الگوی صورتحساب
-                    Tins = b_econimoc_code, // شماره اقتصادی صادر کننده
+                    Tins = s_tins, // شماره اقتصادی صادر کننده
                 };
 
                 // The revocation packet carries only the header, with no body or payments.

@@ -154,7 +154,7 @@ namespace BriveTra.TaxOperations.POS
                 string FactDate = "";
                 DateTime TaxPayer_indatim;
                 int? TaxPayer_inty_ID = 0;
-                int TaxPayer_Inno = -1;
+                int Company_ID = -1;
                 int? TaxPayer_inp_ID = 0;
                 int? TaxPayer_ins_ID = 1;
                 string TaxPayer_tins = "";
@@ -206,10 +206,9 @@ namespace BriveTra.TaxOperations.POS
                 //اطلاعات فاکتور
                 if (WhDocH_Table.Rows.Count > 0)
                 {  // اطلاعات سربرگ فاکتور
-                    // Despite its name, TaxPayer_Inno holds Company_ID here. It selects the
-                    // seller's company row and the counter series. The Inno that is actually sent
-                    // is built later from the counter.
-                    TaxPayer_Inno = Convert.ToInt32(WhDocH_Table.Rows[0]["Company_ID"]); // شناسه شرکت
+                    // Company_ID selects the seller's company row and the counter series. The Inno
+                    // that is actually sent is built later from the counter.
+                    Company_ID = Convert.ToInt32(WhDocH_Table.Rows[0]["Company_ID"]); // شناسه شرکت
                     TaxPayer_taxid = Convert.ToString(WhDocH_Table.Rows[0]["TaxPayer_taxid"]); // شماره منحصر به فرد مالیاتی
                     TaxPayer_irtaxid = Convert.ToString(WhDocH_Table.Rows[0]["TaxPayer_irtaxid"]); // شماره حافظه مالیاتی صادر کننده صورتحساب
 
@@ -320,7 +319,7 @@ namespace BriveTra.TaxOperations.POS
 
                 // If no company row is found, Tins stays empty and the invoice is sent without a
                 // seller economic code.
-                Company_Table = _Reports.Company(TaxPayer_Inno);
+                Company_Table = _Reports.Company(Company_ID);
                 if (Company_Table.Rows.Count > 0)
                 {
                     TaxPayer_tins = Convert.ToString(Company_Table.Rows[0]["TaxPayersSystemEconomicCode"]); // شماره اقتصادی فروشنده * کلیدی
@@ -371,7 +370,7 @@ namespace BriveTra.TaxOperations.POS
                 // Each call draws a fresh value from counter type 1 for this company. A failed
                 // send after this point still uses up that number, and a resend gets a new Inno
                 // and a new tax id.
-                Int64 Counter_Invoice_Inno = Convert.ToInt64(_Reports.Get_New_CounterValue(TaxPayer_Inno, CounterType));
+                Int64 Counter_Invoice_Inno = Convert.ToInt64(_Reports.Get_New_CounterValue(Company_ID, CounterType));
 
                 // The Inno is the counter in upper-case hex, left-padded to at least 10
                 // characters. For example, counter 255 gives "FF", which becomes "00000000FF".
@@ -927,7 +926,7 @@ namespace BriveTra.TaxOperations.POS
                 string TaxPayer_irtaxid = "";
                 string FactDate = "";
                 int? TaxPayer_inty_ID = 0;
-                int TaxPayer_Inno = -1;
+                int Company_ID = -1;
                 int? TaxPayer_inp_ID = 0;
                 string TaxPayer_tins = "";
                 //INTHeader
@@ -974,7 +973,7 @@ namespace BriveTra.TaxOperations.POS
                 //اطلاعات فاکتور
                 if (WhDocH_Table.Rows.Count > 0)
                 {  // اطلاعات سربرگ فاکتور
-                    TaxPayer_Inno = Convert.ToInt32(WhDocH_Table.Rows[0]["Company_ID"]); // شناسه شرکت
+                    Company_ID = Convert.ToInt32(WhDocH_Table.Rows[0]["Company_ID"]); // شناسه شرکت
                     TaxPayer_taxid = Convert.ToString(WhDocH_Table.Rows[0]["TaxPayer_taxid"]); // شماره منحصر به فرد مالیاتی
                     TaxPayer_irtaxid = Convert.ToString(WhDocH_Table.Rows[0]["TaxPayer_irtaxid"]); // شماره حافظه مالیاتی صادر کننده صورتحساب
 
@@ -1056,7 +1055,7 @@ namespace BriveTra.TaxOperations.POS
 
                 DateTime Fa_Date = Convert.ToDateTime(FendebexLibrary.FarsiDate.En_Date(FactDate));
 
-                Company_Table = _Reports.Company(TaxPayer_Inno);
+                Company_Table = _Reports.Company(Company_ID);
                 if (Company_Table.Rows.Count > 0)
                 {
                     TaxPayer_tins = Convert.ToString(Company_Table.Rows[0]["TaxPayersSystemEconomicCode"]); // شماره اقتصادی فروشنده * کلیدی
@@ -1075,14 +1074,14 @@ namespace BriveTra.TaxOperations.POS
                 int CounterType = 1;
                 // The revoke message gets its own new counter value and tax id. It does not reuse
                 // the ones of the invoice it cancels.
-                Int64 Counter_Invoice_Inno = Convert.ToInt64(_Reports.Get_New_CounterValue(TaxPayer_Inno, CounterType));
+                Int64 Counter_Invoice_Inno = Convert.ToInt64(_Reports.Get_New_CounterValue(Company_ID, CounterType));
 
                 DateTimeOffset dateEn = new DateTimeOffset(Fa_Date);
                 var TaxPayer_indatim_N = dateEn.ToUnixTimeMilliseconds();
 
                 var taxId = TaxCollectData.Library.Business.TaxApiService.Instance.TaxIdGenerator.GenerateTaxId(MemoryID_, Counter_Invoice_Inno, Fa_Date);
 
-                int? TaxPayers_Status_Intm = 3;
+                int? TaxPayer_ins_ID = 3;
                 // Irtaxid carries the stored tax id of the original invoice, which is how the
                 // service knows which invoice Ins = 3 applies to. If that column is empty, the
                 // request has no target.
@@ -1091,7 +1090,7 @@ namespace BriveTra.TaxOperations.POS
                     Taxid = taxId,
                     Irtaxid = TaxPayer_taxid,
                     Indatim = TaxPayer_indatim_N,
-                    Ins = TaxPayers_Status_Intm,// 3 => ابطال شده ، اصلاح شده
+                    Ins = TaxPayer_ins_ID,// 3 => ابطال شده ، اصلاح شده
                     Inty = TaxPayer_inty_ID,
                     Inno = Counter_Invoice_Inno.ToString("X").PadLeft(10, '0'), // the serial that the tax id above carries
                     Inp = TaxPayer_inp_ID,
