@@ -1763,7 +1763,7 @@ namespace BriveTra.DBLayer.ERP
                     // Branches 0, 1, 2, 4, 5, 8 and 11 use the same formula. Continuing the
                     // example: adis = 3000 - 300 = 2700, vam at TaxPercent 9 = 243, and with odam
                     // 50 and olam 0, tsstam = 2700 + 243 + 50 + 0 = 2993.
-                    if (TP_Fix_inp_ID_ == 0 && 1 == 1)
+                    if (TP_Fix_inp_ID_ == (int)Enums.TP_Fix_inp.نامشخص)
                     {
                         TaxPayer_adis_ = TaxPayer_tprdis_ - TaxPayer_dis_;
                         TaxPayer_adis_ = Common.CutOff_Decimlas_As_Decimal(TaxPayer_adis_);
@@ -1774,7 +1774,7 @@ namespace BriveTra.DBLayer.ERP
                         TaxPayer_tsstam_ = TaxPayer_adis_ + TaxPayer_vam_ + TaxPayer_odam_ + TaxPayer_olam_;
                         TaxPayer_tsstam_ = Common.CutOff_Decimlas_As_Decimal(TaxPayer_tsstam_);
                     }
-                    else if (TP_Fix_inp_ID_ == 1 && 1 == 1)
+                    else if (TP_Fix_inp_ID_ == (int)Enums.TP_Fix_inp.الگوی_اول_فروش)
                     {
                         TaxPayer_adis_ = TaxPayer_tprdis_ - TaxPayer_dis_;
                         TaxPayer_adis_ = Common.CutOff_Decimlas_As_Decimal(TaxPayer_adis_);
@@ -1785,7 +1785,7 @@ namespace BriveTra.DBLayer.ERP
                         TaxPayer_tsstam_ = TaxPayer_adis_ + TaxPayer_vam_ + TaxPayer_odam_ + TaxPayer_olam_;
                         TaxPayer_tsstam_ = Common.CutOff_Decimlas_As_Decimal(TaxPayer_tsstam_);
                     }
-                    else if (TP_Fix_inp_ID_ == 2 && 1 == 1)
+                    else if (TP_Fix_inp_ID_ == (int)Enums.TP_Fix_inp.الگوی_دوم_فروش_ارزی)
                     {
                         TaxPayer_adis_ = TaxPayer_tprdis_ - TaxPayer_dis_;
                         TaxPayer_adis_ = Common.CutOff_Decimlas_As_Decimal(TaxPayer_adis_);
@@ -1796,7 +1796,7 @@ namespace BriveTra.DBLayer.ERP
                         TaxPayer_tsstam_ = TaxPayer_adis_ + TaxPayer_vam_ + TaxPayer_odam_ + TaxPayer_olam_;
                         TaxPayer_tsstam_ = Common.CutOff_Decimlas_As_Decimal(TaxPayer_tsstam_);
                     }
-                    else if (TP_Fix_inp_ID_ == 3 && 1 == 1)
+                    else if (TP_Fix_inp_ID_ == (int)Enums.TP_Fix_inp.الگوی_سوم_صورت_حساب_طلا_جواهر_و_پلاتین)
                     {
                         // In mode 3, tcpbs is added to the base before the discount, and a fixed
                         // 10 percent of tcpbs is added to the tax. For example, with tcpbs 500:
@@ -1811,7 +1811,7 @@ namespace BriveTra.DBLayer.ERP
                         TaxPayer_tsstam_ = TaxPayer_adis_ + TaxPayer_vam_ + TaxPayer_odam_ + TaxPayer_olam_;
                         TaxPayer_tsstam_ = Common.CutOff_Decimlas_As_Decimal(TaxPayer_tsstam_);
                     }
-                    else if (TP_Fix_inp_ID_ == 4 && 1 == 1)
+                    else if (TP_Fix_inp_ID_ == (int)Enums.TP_Fix_inp.الگوی_چهارم_قرارداد_پیمانکاری)
                     {
                         TaxPayer_adis_ = TaxPayer_tprdis_ - TaxPayer_dis_;
                         TaxPayer_adis_ = Common.CutOff_Decimlas_As_Decimal(TaxPayer_adis_);
@@ -1822,7 +1822,7 @@ namespace BriveTra.DBLayer.ERP
                         TaxPayer_tsstam_ = TaxPayer_adis_ + TaxPayer_vam_ + TaxPayer_odam_ + TaxPayer_olam_;
                         TaxPayer_tsstam_ = Common.CutOff_Decimlas_As_Decimal(TaxPayer_tsstam_);
                     }
-                    else if (TP_Fix_inp_ID_ == 5 && 1 == 1)
+                    else if (TP_Fix_inp_ID_ == (int)Enums.TP_Fix_inp.الگوی_پنجم_قبوض_خدماتی)
                     {
                         TaxPayer_adis_ = TaxPayer_tprdis_ - TaxPayer_dis_;
                         TaxPayer_adis_ = Common.CutOff_Decimlas_As_Decimal(TaxPayer_adis_);
@@ -1833,7 +1833,7 @@ namespace BriveTra.DBLayer.ERP
                         TaxPayer_tsstam_ = TaxPayer_adis_ + TaxPayer_vam_ + TaxPayer_odam_ + TaxPayer_olam_;
                         TaxPayer_tsstam_ = Common.CutOff_Decimlas_As_Decimal(TaxPayer_tsstam_);
                     }
-                    else if (TP_Fix_inp_ID_ == 6 && 1 == 1)
+                    else if (TP_Fix_inp_ID_ == (int)Enums.TP_Fix_inp.الگوی_ششم_بلیط_هواپیما)
                     {
                         TaxPayer_adis_ = TaxPayer_tprdis_ - TaxPayer_dis_;
                         TaxPayer_adis_ = Common.CutOff_Decimlas_As_Decimal(TaxPayer_adis_);
@@ -1847,7 +1847,7 @@ namespace BriveTra.DBLayer.ERP
                         TaxPayer_tsstam_ = UnitPrice_ + TaxPayer_vam_;
                         TaxPayer_tsstam_ = Common.CutOff_Decimlas_As_Decimal(TaxPayer_tsstam_);
                     }
-                    else if (TP_Fix_inp_ID_ == 7 && 1 == 1)
+                    else if (TP_Fix_inp_ID_ == (int)Enums.TP_Fix_inp.الگوی_هفتم_صادرات)
                     {
                         TaxPayer_adis_ = TaxPayer_tprdis_ - TaxPayer_dis_;
                         TaxPayer_adis_ = Common.CutOff_Decimlas_As_Decimal(TaxPayer_adis_);
@@ -1860,7 +1860,7 @@ namespace BriveTra.DBLayer.ERP
                         TaxPayer_tsstam_ = TaxPayer_ssrv_ + TaxPayer_vam_ + TaxPayer_odam_ + TaxPayer_olam_;
                         TaxPayer_tsstam_ = Common.CutOff_Decimlas_As_Decimal(TaxPayer_tsstam_);
                     }
-                    else if (TP_Fix_inp_ID_ == 8 && 1 == 1)
+                    else if (TP_Fix_inp_ID_ == (int)Enums.TP_Fix_inp.الگوی_هشتم_بارنامه)
                     {
                         TaxPayer_adis_ = TaxPayer_tprdis_ - TaxPayer_dis_;
                         TaxPayer_adis_ = Common.CutOff_Decimlas_As_Decimal(TaxPayer_adis_);
@@ -1871,7 +1871,7 @@ namespace BriveTra.DBLayer.ERP
                         TaxPayer_tsstam_ = TaxPayer_adis_ + TaxPayer_vam_ + TaxPayer_odam_ + TaxPayer_olam_;
                         TaxPayer_tsstam_ = Common.CutOff_Decimlas_As_Decimal(TaxPayer_tsstam_);
                     }
-                    else if (TP_Fix_inp_ID_ == 11 && 1 == 1)
+                    else if (TP_Fix_inp_ID_ == (int)Enums.TP_Fix_inp.الگوی_یازدهم_بورس_اوراق_بهادار_مبتنی_بر_کالا)
                     {
                         TaxPayer_adis_ = TaxPayer_tprdis_ - TaxPayer_dis_;
                         TaxPayer_adis_ = Common.CutOff_Decimlas_As_Decimal(TaxPayer_adis_);

@@ -317,7 +317,7 @@ namespace BriveTra.TaxOperations.ERP
                 if (Insp == 0) Insp = null;
                 if (Tvop == 0) Tvop = null;
 
-                long l_invoiceNoInfo = Convert.ToInt64(reports.Get_New_CounterValue(i_GN_Company_ID, 1));
+                long l_invoiceNoInfo = Convert.ToInt64(reports.Get_New_CounterValue(i_GN_Company_ID, (int)Enums.GN_Fix_CounterName.سریال_صورتحساب_داخلی_حافظه_مالیاتی));
                 // The counter is written as uppercase hexadecimal and left-padded with zeros to 10
                 // characters, so 255 becomes "FF" and then "00000000FF". The same counter value
                 // goes into GenerateTaxId, which keeps Inno and Taxid in step for this invoice.
@@ -429,9 +429,9 @@ namespace BriveTra.TaxOperations.ERP
                     if (Olam == 0) Olam = null;
                     // Consfee, Spro and Bros stay at zero instead of becoming null when the
                     // invoice pattern (Inp) is 3. For every other pattern a zero is sent as null.
-                    if (Consfee == 0 && i_inp != 3) Consfee = null;
-                    if (Spro == 0 && i_inp != 3) Spro = null;
-                    if (Bros == 0 && i_inp != 3) Bros = null;
+                    if (Consfee == 0 && i_inp != (int)Enums.TP_Fix_inp.الگوی_سوم_صورت_حساب_طلا_جواهر_و_پلاتین) Consfee = null;
+                    if (Spro == 0 && i_inp != (int)Enums.TP_Fix_inp.الگوی_سوم_صورت_حساب_طلا_جواهر_و_پلاتین) Spro = null;
+                    if (Bros == 0 && i_inp != (int)Enums.TP_Fix_inp.الگوی_سوم_صورت_حساب_طلا_جواهر_و_پلاتین) Bros = null;
                     if (Tcpbs == 0) Tcpbs = null;
                     if (Cop == 0) Cop = null;
                     if (Vop == 0) Vop = null;
@@ -962,7 +962,7 @@ namespace BriveTra.TaxOperations.ERP
 
                 // The revocation uses up its own counter value, in the same hex format as a normal
                 // send.
-                long l_invoiceNoInfo = Convert.ToInt64(reports.Get_New_CounterValue(i_GN_Company_ID, 1));
+                long l_invoiceNoInfo = Convert.ToInt64(reports.Get_New_CounterValue(i_GN_Company_ID, (int)Enums.GN_Fix_CounterName.سریال_صورتحساب_داخلی_حافظه_مالیاتی));
                 string s_invoiceNo = l_invoiceNoInfo.ToString("X");
                 s_invoiceNo = s_invoiceNo.PadLeft(10, '0');
 
@@ -973,7 +973,7 @@ namespace BriveTra.TaxOperations.ERP
                 string s_taxid = TaxApiService.Instance.TaxIdGenerator.GenerateTaxId(MemoryID_, l_invoiceNoInfo, invoiceTime);
 
                 // Subject 3 marks this packet as a revocation.
-                i_ins = 3; // TaxPayer_Fix_ins_Revoke
+                i_ins = (int)Enums.TP_Fix_ins.ابطالی;
 
                 // مرحله دوم:  if? حل ارسال صورتحساب
                 InvoiceHeaderDto invoiceHeaderDto = new InvoiceHeaderDto

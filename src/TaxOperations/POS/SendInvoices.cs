@@ -366,7 +366,7 @@ namespace BriveTra.TaxOperations.POS
 
                 ////// به عنوان شماره داخلی و با فرمت هگز، مشخص و طبق مستندات وبسرویس ارسال صورت حساب «حداقل 10 کاراکتر و حداکثر 64 کاراکتر» وارد می شود و از این پس برای تکمیل صورت حساب از آن استعلام داده می شود.
                 //محل اشتباه سیستم های مالیاتی با تراکنش های دیگر
-                int CounterType = 1;
+                int CounterType = (int)BriveTra.DBLayer.POS.Enums.GN_Fix_CounterName.سریال_صورتحساب_داخلی_حافظه_مالیاتی;
                 // Each call draws a fresh value from counter type 1 for this company. A failed
                 // send after this point still uses up that number, and a resend gets a new Inno
                 // and a new tax id.
@@ -569,9 +569,9 @@ namespace BriveTra.TaxOperations.POS
                     if (TaxPayer_olam == 0) TaxPayer_olam = null;
                     // For invoice pattern 3, Consfee, Spro and Bros are sent even when they are
                     // zero. For every other pattern, a zero in these fields becomes null.
-                    if (TaxPayer_consfee == 0 && TaxPayer_inp_ID != 3) TaxPayer_consfee = null;
-                    if (TaxPayer_spro == 0 && TaxPayer_inp_ID != 3) TaxPayer_spro = null;
-                    if (TaxPayer_bros == 0 && TaxPayer_inp_ID != 3) TaxPayer_bros = null;
+                    if (TaxPayer_consfee == 0 && TaxPayer_inp_ID != (int)BriveTra.DBLayer.POS.Enums.TP_Fix_inp.الگوی_سوم_صورت_حساب_طلا_جواهر_و_پلاتین) TaxPayer_consfee = null;
+                    if (TaxPayer_spro == 0 && TaxPayer_inp_ID != (int)BriveTra.DBLayer.POS.Enums.TP_Fix_inp.الگوی_سوم_صورت_حساب_طلا_جواهر_و_پلاتین) TaxPayer_spro = null;
+                    if (TaxPayer_bros == 0 && TaxPayer_inp_ID != (int)BriveTra.DBLayer.POS.Enums.TP_Fix_inp.الگوی_سوم_صورت_حساب_طلا_جواهر_و_پلاتین) TaxPayer_bros = null;
                     if (TaxPayer_tcpbs == 0) TaxPayer_tcpbs = null;
                     if (TaxPayer_cop == 0) TaxPayer_cop = null;
                     if (TaxPayer_vop == 0) TaxPayer_vop = null;
@@ -724,9 +724,9 @@ namespace BriveTra.TaxOperations.POS
                 if (Done) Done = _Operations.Update_SL_InvoiceH_OR_SL_InvoiceReturnH_TaxPayer_Inno(InvoiceRowID_, TaxPayer_Inno_);
                 if (Done) Done = _Operations.Update_SL_InvoiceH_OR_SL_InvoiceReturnH_TaxPayer_ReferenceId(InvoiceRowID_, TaxPayer_UID_, TaxPayer_ReferenceId_);
 
-                // Status 2 is written only after the other three fields were updated in the same
-                // transaction.
-                int TP_Fix_SendStatusID = 2;
+                // The waiting status is written only after the other three fields were updated in
+                // the same transaction.
+                int TP_Fix_SendStatusID = (int)BriveTra.DBLayer.POS.Enums.TP_Fix_SendStatus.ارسال_شده_و_در_انتظار_استعلام;
                 if (Done) Done = _Operations.Update_SL_InvoiceH_OR_SL_InvoiceReturnH_TP_Fix_SendStatus_ID(InvoiceRowID_, TP_Fix_SendStatusID);
 
                 if (Done)
@@ -1071,7 +1071,7 @@ namespace BriveTra.TaxOperations.POS
 
                 ////// به عنوان شماره داخلی و با فرمت هگز، مشخص و طبق مستندات وبسرویس ارسال صورت حساب «حداقل 10 کاراکتر و حداکثر 64 کاراکتر» وارد می شود و از این پس برای تکمیل صورت حساب از آن استعلام داده می شود.
                 //محل اشتباه سیستم های مالیاتی با تراکنش های دیگر
-                int CounterType = 1;
+                int CounterType = (int)BriveTra.DBLayer.POS.Enums.GN_Fix_CounterName.سریال_صورتحساب_داخلی_حافظه_مالیاتی;
                 // The revoke message gets its own new counter value and tax id. It does not reuse
                 // the ones of the invoice it cancels.
                 Int64 Counter_Invoice_Inno = Convert.ToInt64(_Reports.Get_New_CounterValue(Company_ID, CounterType));
@@ -1081,7 +1081,7 @@ namespace BriveTra.TaxOperations.POS
 
                 var taxId = TaxCollectData.Library.Business.TaxApiService.Instance.TaxIdGenerator.GenerateTaxId(MemoryID_, Counter_Invoice_Inno, Fa_Date);
 
-                int? TaxPayer_ins_ID = 3;
+                int? TaxPayer_ins_ID = (int)BriveTra.DBLayer.POS.Enums.TP_Fix_ins.ابطالی;
                 // Irtaxid carries the stored tax id of the original invoice, which is how the
                 // service knows which invoice Ins = 3 applies to. If that column is empty, the
                 // request has no target.
