@@ -37,8 +37,7 @@ namespace BriveTra.TaxOperations
                 {
                     GN_Company_ID = Convert.ToInt64(dt_InvoiceH.Rows[0]["GN_Company_ID"]);
                 }
-                var dt_AppSetting = new System.Data.DataTable();
-                dt_AppSetting = dbL.GN_AppSetting(GN_Company_ID);
+                var dt_AppSetting = dbL.GN_AppSetting(GN_Company_ID);
                 // With no settings row, MemoryID and PrivateKey keep their initial values but are
                 // still copied to the shared fields below.
                 if (dt_AppSetting.Rows.Count > 0)
@@ -55,7 +54,6 @@ namespace BriveTra.TaxOperations
                 TaxCollectData.Sample.Fendebex.PublicVariables.TaxInvoicePayment_ = new TaxCollectData.Sample.Fendebex.TaxInvoicePayment();
                 if (dt_InvoiceH.Rows.Count > 0)
                 {
-                    GN_Company_ID = Convert.ToInt64(dt_InvoiceH.Rows[0]["GN_Company_ID"]);
                     // The header takes the enums' numbers as ints. For example, الگوی_اول_فروش is
                     // written as 1.
                     TaxCollectData.Sample.Fendebex.PublicVariables.TaxInvoiceHeader_.Inty = (int)inty.صورتحساب_الکترونیکی_نوع_اول;

@@ -1730,11 +1730,11 @@ namespace BriveTra.DBLayer.ERP
                     decimal TaxPayer_ssrv_ = 0;
 
                     RowID_child = Convert.ToInt64(Validating.GetNumericValue(dt_child.Rows[i]["RowID"]));
-                    decimal Quantity_ = Convert.ToDecimal(Validating.GetNumericValue(dt_child.Rows[i]["Quantity"]));
-                    DiscountPercent_ = Convert.ToDecimal(Validating.GetNumericValue(dt_child.Rows[i]["DiscountPercent"]));
+                    decimal Quantity_ = Validating.GetNumericValue(dt_child.Rows[i]["Quantity"]);
+                    DiscountPercent_ = Validating.GetNumericValue(dt_child.Rows[i]["DiscountPercent"]);
                     SL_Fix_PercentOrPrice_ID_Discount_ = Convert.ToInt32(Validating.GetNumericValue(dt_child.Rows[i]["SL_Fix_PercentOrPrice_ID_Discount"], 1));
-                    TaxPercent_ = Convert.ToDecimal(Validating.GetNumericValue(dt_child.Rows[i]["TaxPercent"]));
-                    decimal UnitPrice_ = Convert.ToDecimal(Validating.GetNumericValue(dt_child.Rows[i]["UnitPrice"]));
+                    TaxPercent_ = Validating.GetNumericValue(dt_child.Rows[i]["TaxPercent"]);
+                    decimal UnitPrice_ = Validating.GetNumericValue(dt_child.Rows[i]["UnitPrice"]);
 
                     // Gross line amount, trimmed by Common.CutOff_Decimlas_As_Decimal. Each amount
                     // below is trimmed right after it is computed, so later steps build on the
@@ -1752,14 +1752,14 @@ namespace BriveTra.DBLayer.ERP
                     }
                     else if (SL_Fix_PercentOrPrice_ID_Discount_ == 2)
                     {
-                        TaxPayer_dis_ = Convert.ToDecimal(Validating.GetNumericValue(dt_child.Rows[i]["DiscountTot"]));
+                        TaxPayer_dis_ = Validating.GetNumericValue(dt_child.Rows[i]["DiscountTot"]);
                     }
                     TaxPayer_dis_ = Common.CutOff_Decimlas_As_Decimal(TaxPayer_dis_);
 
-                    TaxPayer_tcpbs_ = Convert.ToDecimal(Validating.GetNumericValue(dt_child.Rows[i]["TaxPayer_tcpbs"]));
-                    TaxPayer_odam_ = Convert.ToDecimal(Validating.GetNumericValue(dt_child.Rows[i]["TaxPayer_odam"]));
-                    TaxPayer_olam_ = Convert.ToDecimal(Validating.GetNumericValue(dt_child.Rows[i]["TaxPayer_olam"]));
-                    TaxPayer_ssrv_ = Convert.ToDecimal(Validating.GetNumericValue(dt_child.Rows[i]["TaxPayer_ssrv"]));
+                    TaxPayer_tcpbs_ = Validating.GetNumericValue(dt_child.Rows[i]["TaxPayer_tcpbs"]);
+                    TaxPayer_odam_ = Validating.GetNumericValue(dt_child.Rows[i]["TaxPayer_odam"]);
+                    TaxPayer_olam_ = Validating.GetNumericValue(dt_child.Rows[i]["TaxPayer_olam"]);
+                    TaxPayer_ssrv_ = Validating.GetNumericValue(dt_child.Rows[i]["TaxPayer_ssrv"]);
                     // Branches 0, 1, 2, 4, 5, 8 and 11 use the same formula. Continuing the
                     // example: adis = 3000 - 300 = 2700, vam at TaxPercent 9 = 243, and with odam
                     // 50 and olam 0, tsstam = 2700 + 243 + 50 + 0 = 2993.
@@ -2216,11 +2216,11 @@ namespace BriveTra.DBLayer.ERP
                 // and no line is touched because the line table is empty too.
                 if (dt.Rows.Count > 0)
                 {
-                    CashAmount_ = Convert.ToDecimal(Validating.GetNumericValue(dt.Rows[0]["CashAmount"]));
-                    TaxPayer_tadis_ = Convert.ToDecimal(Validating.GetNumericValue(dt.Rows[0]["TaxPayer_tadis"]));
-                    TaxPayer_tvam_ = Convert.ToDecimal(Validating.GetNumericValue(dt.Rows[0]["TaxPayer_tvam"]));
-                    TaxPayer_todam_ = Convert.ToDecimal(Validating.GetNumericValue(dt.Rows[0]["TaxPayer_todam"]));
-                    TaxPayer_tbill_ = Convert.ToDecimal(Validating.GetNumericValue(dt.Rows[0]["TaxPayer_tbill"]));
+                    CashAmount_ = Validating.GetNumericValue(dt.Rows[0]["CashAmount"]);
+                    TaxPayer_tadis_ = Validating.GetNumericValue(dt.Rows[0]["TaxPayer_tadis"]);
+                    TaxPayer_tvam_ = Validating.GetNumericValue(dt.Rows[0]["TaxPayer_tvam"]);
+                    TaxPayer_todam_ = Validating.GetNumericValue(dt.Rows[0]["TaxPayer_todam"]);
+                    TaxPayer_tbill_ = Validating.GetNumericValue(dt.Rows[0]["TaxPayer_tbill"]);
                 }
 
                 //-----------------------------------------------
@@ -2259,10 +2259,10 @@ namespace BriveTra.DBLayer.ERP
                     decimal TaxPayer_vop_child_ = 0;
 
                     RowID_child = Convert.ToInt64(Validating.GetNumericValue(dt_child.Rows[i]["RowID"]));
-                    decimal TaxPayer_vam_ = Convert.ToDecimal(Validating.GetNumericValue(dt_child.Rows[i]["TaxPayer_vam"]));
+                    decimal TaxPayer_vam_ = Validating.GetNumericValue(dt_child.Rows[i]["TaxPayer_vam"]);
                     // cop uses the line's adis, but vop uses the line's vam, and both are scaled
                     // by cap / tadis.
-                    TaxPayer_cop_ = TaxPayer_tadis_ == 0 ? 0 : Convert.ToDecimal(Validating.GetNumericValue(dt_child.Rows[i]["TaxPayer_adis"])) * TaxPayer_cap_ / TaxPayer_tadis_;
+                    TaxPayer_cop_ = TaxPayer_tadis_ == 0 ? 0 : Validating.GetNumericValue(dt_child.Rows[i]["TaxPayer_adis"]) * TaxPayer_cap_ / TaxPayer_tadis_;
                     TaxPayer_vop_child_ = TaxPayer_tadis_ == 0 ? 0 : TaxPayer_vam_ * TaxPayer_cap_ / TaxPayer_tadis_;
                     // The total is built from the untrimmed vop values and trimmed only once at
                     // the end, so it can differ by a small remainder from the sum of the trimmed

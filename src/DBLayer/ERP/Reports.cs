@@ -1592,7 +1592,7 @@ namespace BriveTra.DBLayer.ERP
                 cmd.Parameters.AddWithValue("@UserLoginPassword_Arabic2", Validating.GetArabic2(UserLoginPassword_));
                 cmd.Parameters.AddWithValue("@UserLoginPassword_Arabic3", Validating.GetArabic3(UserLoginPassword_));
                 rstValue_ = (long)Validating.GetNumericValue(
-                    cmd.ExecuteScalar(), (decimal)-1);
+                    cmd.ExecuteScalar(), -1);
             }
             catch (Exception ex)
             {
@@ -1778,7 +1778,7 @@ namespace BriveTra.DBLayer.ERP
                 cmd.CommandTimeout = General.PublicVariable.CommandTimeout_Reports;
                 cmd.Parameters.AddWithValue("@GN_Company_ID", GN_Company_ID_);
                 rstValue_ = (int)Validating.GetNumericValue(
-                    cmd.ExecuteScalar(), (decimal)-1);
+                    cmd.ExecuteScalar(), -1);
             }
             catch (Exception ex)
             {

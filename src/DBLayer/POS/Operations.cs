@@ -209,25 +209,25 @@ namespace BriveTra.DBLayer.POS
                     // comes from OutputValue. For any other document type, the quantity stays 0,
                     // so every amount for that line comes out 0 except the Service total and the
                     // Buyback figures, which do not use the quantity.
-                    if (WhDocType_ID_ == (int)Fixed.WhDocType.SL_InvoiceReturn)   // بابت برگشت فروش
+                    if (WhDocType_ID_ == Fixed.WhDocType.SL_InvoiceReturn)   // بابت برگشت فروش
                     {
-                        WhDocD_Output_ = Convert.ToDecimal(Validating.GetNumericValue(dt_WhDocD.Rows[k]["InputValue"], 0));
+                        WhDocD_Output_ = Validating.GetNumericValue(dt_WhDocD.Rows[k]["InputValue"], 0);
                     }
-                    else if (WhDocType_ID_ == (int)Fixed.WhDocType.SL_Invoice) // بابت فروش
+                    else if (WhDocType_ID_ == Fixed.WhDocType.SL_Invoice) // بابت فروش
                     {
-                        WhDocD_Output_ = Convert.ToDecimal(Validating.GetNumericValue(dt_WhDocD.Rows[k]["OutputValue"], 0));
+                        WhDocD_Output_ = Validating.GetNumericValue(dt_WhDocD.Rows[k]["OutputValue"], 0);
                     }
 
 
 
-                    WhDocD_Discount_Percent_ = Convert.ToDecimal(Validating.GetNumericValue(dt_WhDocD.Rows[k]["DiscountPercent"], 0));
+                    WhDocD_Discount_Percent_ = Validating.GetNumericValue(dt_WhDocD.Rows[k]["DiscountPercent"], 0);
                     // The discount type defaults to 1 (percent) when the column is empty. Type 1
                     // derives the discount from DiscountPercent, and type 2 takes the stored
                     // DiscountPrice. Any other value means no discount.
                     Fix_DiscountType_ID= Convert.ToInt32(Validating.GetNumericValue(dt_WhDocD.Rows[k]["Fix_DiscountType_ID"], 1));
 
-                    WhDocD_TaxPercent_ = Convert.ToDecimal(Validating.GetNumericValue(dt_WhDocD.Rows[k]["TaxPercent"], 0));
-                    WhDocD_UnitPrice_ = Convert.ToDecimal(Validating.GetNumericValue(dt_WhDocD.Rows[k]["UnitPrice"], 0));
+                    WhDocD_TaxPercent_ = Validating.GetNumericValue(dt_WhDocD.Rows[k]["TaxPercent"], 0);
+                    WhDocD_UnitPrice_ = Validating.GetNumericValue(dt_WhDocD.Rows[k]["UnitPrice"], 0);
 
                     // Quantity times unit price, cut before it is used, so the discount and tax
                     // see the cut value.
@@ -243,7 +243,7 @@ namespace BriveTra.DBLayer.POS
                     }
                     else if (Fix_DiscountType_ID==2)
                     {
-                        WhDocD_Discount_DiscountPrice_= Convert.ToDecimal(Validating.GetNumericValue(dt_WhDocD.Rows[k]["DiscountPrice"], 0));
+                        WhDocD_Discount_DiscountPrice_= Validating.GetNumericValue(dt_WhDocD.Rows[k]["DiscountPrice"], 0);
                     }
 
                     // The discount is cut whichever way it was obtained, so a stored DiscountPrice
@@ -253,10 +253,10 @@ namespace BriveTra.DBLayer.POS
                     // These are read before the pattern branches because only some patterns use
                     // them. tcpbs is used only by Surface and ssrv only by Service, while odam and
                     // olam are used by all patterns but Buyback.
-                    TaxPayer_tcpbs_= Convert.ToDecimal(Validating.GetNumericValue(dt_WhDocD.Rows[k]["TaxPayer_tcpbs"], 0));
-                    TaxPayer_odam_ = Convert.ToDecimal(Validating.GetNumericValue(dt_WhDocD.Rows[k]["TaxPayer_odam"], 0));
-                    TaxPayer_olam_ = Convert.ToDecimal(Validating.GetNumericValue(dt_WhDocD.Rows[k]["TaxPayer_olam"], 0));
-                    TaxPayer_ssrv_ = Convert.ToDecimal(Validating.GetNumericValue(dt_WhDocD.Rows[k]["TaxPayer_ssrv"], 0));
+                    TaxPayer_tcpbs_= Validating.GetNumericValue(dt_WhDocD.Rows[k]["TaxPayer_tcpbs"], 0);
+                    TaxPayer_odam_ = Validating.GetNumericValue(dt_WhDocD.Rows[k]["TaxPayer_odam"], 0);
+                    TaxPayer_olam_ = Validating.GetNumericValue(dt_WhDocD.Rows[k]["TaxPayer_olam"], 0);
+                    TaxPayer_ssrv_ = Validating.GetNumericValue(dt_WhDocD.Rows[k]["TaxPayer_ssrv"], 0);
 
                     
 
@@ -1842,13 +1842,13 @@ namespace BriveTra.DBLayer.POS
                     // written by Calc_and_Update_SL_Invoice_OR_SL_InvoiceReturn_TaxPayer_tvam in
                     // this same connection and transaction, or the shares are computed from stale
                     // totals.
-                    CashAmount_ = Convert.ToDecimal(Validating.GetNumericValue(dt_WhDocH.Rows[0]["CashAmount"], 0));
-                    TaxPayer_tadis_ = Convert.ToDecimal(Validating.GetNumericValue(dt_WhDocH.Rows[0]["TaxPayer_tadis"], 0));
-                    TaxPayer_tvam_ = Convert.ToDecimal(Validating.GetNumericValue(dt_WhDocH.Rows[0]["TaxPayer_tvam"], 0));
-                    TaxPayer_todam_ = Convert.ToDecimal(Validating.GetNumericValue(dt_WhDocH.Rows[0]["TaxPayer_todam"], 0));
+                    CashAmount_ = Validating.GetNumericValue(dt_WhDocH.Rows[0]["CashAmount"], 0);
+                    TaxPayer_tadis_ = Validating.GetNumericValue(dt_WhDocH.Rows[0]["TaxPayer_tadis"], 0);
+                    TaxPayer_tvam_ = Validating.GetNumericValue(dt_WhDocH.Rows[0]["TaxPayer_tvam"], 0);
+                    TaxPayer_todam_ = Validating.GetNumericValue(dt_WhDocH.Rows[0]["TaxPayer_todam"], 0);
                     // The local is named billid but holds the header's TaxPayer_tbill total, not
                     // the string bill id field.
-                    TaxPayer_billid_ = Convert.ToDecimal(Validating.GetNumericValue(dt_WhDocH.Rows[0]["TaxPayer_tbill"], 0));
+                    TaxPayer_billid_ = Validating.GetNumericValue(dt_WhDocH.Rows[0]["TaxPayer_tbill"], 0);
                 }
 
                 // With no cash amount (0, negative or a missing header), cap stays 0. In that case
@@ -1886,11 +1886,11 @@ namespace BriveTra.DBLayer.POS
 
                     WhDocD_RowID_ = Convert.ToInt64(Validating.GetNumericValue(dt_WhDocD.Rows[k]["RowID"], 0));
 
-                    decimal WhDocD_TaxPayer_vam_ = Convert.ToDecimal(Validating.GetNumericValue(dt_WhDocD.Rows[k]["TaxPayer_vam"], 0));
+                    decimal WhDocD_TaxPayer_vam_ = Validating.GetNumericValue(dt_WhDocD.Rows[k]["TaxPayer_vam"], 0);
 
                     // Despite its name, this local holds the line's after-discount amount
                     // TaxPayer_adis, not the line's tax price.
-                    WhDocD_TaxPrice_ =Convert.ToDecimal(Validating.GetNumericValue(dt_WhDocD.Rows[k]["TaxPayer_adis"], 0));
+                    WhDocD_TaxPrice_ =Validating.GetNumericValue(dt_WhDocD.Rows[k]["TaxPayer_adis"], 0);
 
                     // Each line's cop is its adis scaled by cap/tadis, so the lines' cop add up to
                     // cap. When tadis is 0, or when cap is 0, that is, when there is no cash

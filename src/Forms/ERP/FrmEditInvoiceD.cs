@@ -1483,9 +1483,7 @@ namespace BriveTra.Forms.ERP
 
                 DBLayer.ERP.Reports rpts = new DBLayer.ERP.Reports();
 
-                DataTable dt = new DataTable();
-
-                dt = rpts.GN_Currencies_By_RowID(this.GN_Currencies_ID_);
+                DataTable dt = rpts.GN_Currencies_By_RowID(this.GN_Currencies_ID_);
 
                 if (dt.Rows.Count > 0)
                 {

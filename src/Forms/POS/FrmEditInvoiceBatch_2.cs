@@ -144,8 +144,7 @@ namespace BriveTra.Forms.POS
             try
             {
                 BriveTra.DBLayer.POS.Reports r = new BriveTra.DBLayer.POS.Reports();
-                DataTable dt = new DataTable();
-                dt = r.TP_Fix_SendStatus();
+                DataTable dt = r.TP_Fix_SendStatus();
 
                 cboTP_Fix_SendStatus.DataSource = dt;
                 cboTP_Fix_SendStatus.ValueMember = "RowID";

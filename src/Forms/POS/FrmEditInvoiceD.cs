@@ -2613,9 +2613,7 @@ public class FrmEditInvoiceD : Form
         try
         {
             Reports objReports = new Reports();
-            DataTable dt = new DataTable();
-
-            dt = objReports.GN_Currencies_By_RowID(GN_Currencies_ID_);
+            DataTable dt = objReports.GN_Currencies_By_RowID(GN_Currencies_ID_);
 
             if (dt.Rows.Count > 0)
             {

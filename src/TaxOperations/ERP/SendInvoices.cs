@@ -85,8 +85,7 @@ namespace BriveTra.TaxOperations.ERP
                 // configured however an earlier call left it.
                 if (PrivateKeyReadingMode == 0) // PEM File Address
                 {
-                    var taxApiService =
-                        TaxApiService.Instance
+                    TaxApiService.Instance
                             .Init(MemoryID_,
                                 new Pkcs8SignatoryConfig(s_pemFilePath_),
                                 new NormalProperties(ClientType.SELF_TSP, ""),
@@ -95,8 +94,7 @@ namespace BriveTra.TaxOperations.ERP
                 }
                 else if (PrivateKeyReadingMode == 1) // PrivateKey Text
                 {
-                    var taxApiService =
-                        TaxApiService.Instance
+                    TaxApiService.Instance
                             .Init(MemoryID_,
                                 new SignatoryConfig(PrivateKey_, null),
                                 new NormalProperties(ClientType.SELF_TSP, ""),
@@ -188,7 +186,6 @@ namespace BriveTra.TaxOperations.ERP
                     // This company id is reused for the issuer economic number lookup and for the
                     // counter. It stays -1 when the header query returns no row.
                     i_GN_Company_ID = Convert.ToInt32(dt_InvoiceH.Rows[0]["GN_Company_ID"]);
-                    Convert.ToString(dt_InvoiceH.Rows[0]["TaxPayer_taxid"]);
                     TaxPayer_irtaxid = Convert.ToString(dt_InvoiceH.Rows[0]["TaxPayer_irtaxid"]);
                     s_indatim = Convert.ToString(dt_InvoiceH.Rows[0]["FDate"]);
                     i_inty = Convert.ToInt32(dt_InvoiceH.Rows[0]["TP_Fix_inty_ID"]);
@@ -214,14 +211,14 @@ namespace BriveTra.TaxOperations.ERP
                     decimal sumTaxItemTot = Convert.ToDecimal(dt_InvoiceH.Rows[0]["SumTaxItemTot"]);
                     decimal SumInvoiceIncreaseTot = Convert.ToDecimal(dt_InvoiceH.Rows[0]["SumInvoiceIncreaseTot"]);
                     decimal PayableTot = Convert.ToDecimal(dt_InvoiceH.Rows[0]["PayableTot"]);
-                    Tonw = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_tonw"], 0));
-                    Torv = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_torv"], 0));
-                    Tocv = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_tocv"], 0));
+                    Tonw = Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_tonw"], 0);
+                    Torv = Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_torv"], 0);
+                    Tocv = Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_tocv"], 0);
                     Setm = Convert.ToInt32(dt_InvoiceH.Rows[0]["TP_Fix_setm_ID"]);
-                    Cap = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_cap"], 0));
-                    Insp = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_insp"], 0));
-                    Tvop = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_tvop"], 0));
-                    Tax17 = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_Tax17"], 0));
+                    Cap = Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_cap"], 0);
+                    Insp = Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_insp"], 0);
+                    Tvop = Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_tvop"], 0);
+                    Tax17 = FendebexLibrary.Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_Tax17"], 0);
                     s_iinn = Convert.ToString(dt_InvoiceH.Rows[0]["TaxPayer_iinn"]);
                     s_acn = Convert.ToString(dt_InvoiceH.Rows[0]["TaxPayer_acn"]);
                     s_trmn = Convert.ToString(dt_InvoiceH.Rows[0]["TaxPayer_trmn"]);
@@ -235,8 +232,8 @@ namespace BriveTra.TaxOperations.ERP
                     string TaxPayer_ReferenceId = Validating.GetStringValue(dt_InvoiceH.Rows[0]["TaxPayer_ReferenceId"], "");
 
                     Tvam = Convert.ToDecimal(dt_InvoiceH.Rows[0]["TaxPayer_tvam"]);
-                    Todam = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_todam"], 0));
-                    Tbill = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_tbill"], 0));
+                    Todam = Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_todam"], 0);
+                    Tbill = Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_tbill"], 0);
                 }
 
                 DateTime s_indatim_en_date = Convert.ToDateTime(FarsiDate.En_Date(s_indatim));
@@ -384,36 +381,36 @@ namespace BriveTra.TaxOperations.ERP
                 {
                     string s_sstid = Convert.ToString(dt_InvoiceD.Rows[j]["CM_Good_CodeInTaxSystem"]);
                     string s_sstt = Convert.ToString(dt_InvoiceD.Rows[j]["CM_Good_ID_N"]);
-                    decimal f_am = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["Quantity"], 0));
+                    decimal f_am = Validating.GetNumericValue(dt_InvoiceD.Rows[j]["Quantity"], 0);
                     string s_mu = Convert.ToString(dt_InvoiceD.Rows[j]["CM_MeasureUnit_CodeInTaxSystem"]);
-                    decimal? f_nw = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_nw"], 0));
+                    decimal? f_nw = Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_nw"], 0);
                     // Fee, Am, Prdis, Dis, Adis, Vra and Vam are not nulled, so a zero is sent as
                     // zero.
-                    decimal? f_fee = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["UnitPrice"], 0));
-                    decimal? f_cfee = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_cfee"], 0));
+                    decimal? f_fee = Validating.GetNumericValue(dt_InvoiceD.Rows[j]["UnitPrice"], 0);
+                    decimal? f_cfee = Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_cfee"], 0);
                     string s_cut = Convert.ToString(dt_InvoiceD.Rows[j]["ISO_4217_AlphabeticCode"]);
-                    decimal? f_exr = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_exr"], 0));
-                    decimal? f_ssrv = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_ssrv"], 0));
-                    decimal? f_sscv = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_sscv"], 0));
-                    decimal? Prdis = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_prdis"], 0));
-                    decimal? Dis = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_dis"], 0));
-                    decimal? Adis = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_adis"], 0));
-                    decimal? Vra = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPercent"], 0));
+                    decimal? f_exr = Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_exr"], 0);
+                    decimal? f_ssrv = Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_ssrv"], 0);
+                    decimal? f_sscv = Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_sscv"], 0);
+                    decimal? Prdis = Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_prdis"], 0);
+                    decimal? Dis = Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_dis"], 0);
+                    decimal? Adis = Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_adis"], 0);
+                    decimal? Vra = Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPercent"], 0);
                     string Odt = Convert.ToString(dt_InvoiceD.Rows[j]["TaxPayer_odt"]);
-                    decimal? Odr = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_odr"], 0));
-                    decimal? Odam = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_odam"], 0));
+                    decimal? Odr = Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_odr"], 0);
+                    decimal? Odam = Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_odam"], 0);
                     string Olt = Convert.ToString(dt_InvoiceD.Rows[j]["TaxPayer_olt"]);
-                    decimal? Olr = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_olr"], 0));
-                    decimal? Olam = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_olam"], 0));
-                    decimal? Consfee = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_consfee"], 0));
-                    decimal? Spro = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_spro"], 0));
-                    decimal? Bros = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_bros"], 0));
-                    decimal? Tcpbs = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_tcpbs"], 0));
-                    decimal? Cop = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_cop"], 0));
-                    decimal? Vop = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_vop"], 0));
+                    decimal? Olr = Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_olr"], 0);
+                    decimal? Olam = Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_olam"], 0);
+                    decimal? Consfee = Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_consfee"], 0);
+                    decimal? Spro = Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_spro"], 0);
+                    decimal? Bros = Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_bros"], 0);
+                    decimal? Tcpbs = Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_tcpbs"], 0);
+                    decimal? Cop = Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_cop"], 0);
+                    decimal? Vop = Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_vop"], 0);
                     string Bsrn = Convert.ToString(dt_InvoiceD.Rows[j]["TaxPayer_bsrn"]);
-                    decimal? f_vam = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_vam"], 0));
-                    decimal? Tsstam = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_tsstam"], 0));
+                    decimal? f_vam = Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_vam"], 0);
+                    decimal? Tsstam = Validating.GetNumericValue(dt_InvoiceD.Rows[j]["TaxPayer_tsstam"], 0);
 
                     if (f_nw == 0) f_nw = null;
                     if (f_cfee == 0) f_cfee = null;
@@ -666,8 +663,7 @@ namespace BriveTra.TaxOperations.ERP
         {
             if (PrivateKeyReadingMode == 0) // PEM File Address
             {
-                var taxApiService =
-                    TaxApiService.Instance
+                TaxApiService.Instance
                         .Init(MemoryID_,
                             new Pkcs8SignatoryConfig(s_pemFilePath_),
                             new NormalProperties(ClientType.SELF_TSP, ""),
@@ -676,8 +672,7 @@ namespace BriveTra.TaxOperations.ERP
             }
             else if (PrivateKeyReadingMode == 1) // PrivateKey Text
             {
-                var taxApiService =
-                    TaxApiService.Instance
+                TaxApiService.Instance
                         .Init(MemoryID_,
                             new SignatoryConfig(PrivateKey_, null),
                             new NormalProperties(ClientType.SELF_TSP, ""),
@@ -813,8 +808,7 @@ namespace BriveTra.TaxOperations.ERP
             {
                 if (PrivateKeyReadingMode == 0) // PEM File Address
                 {
-                    var taxApiService =
-                        TaxApiService.Instance
+                    TaxApiService.Instance
                             .Init(MemoryID_,
                                 new Pkcs8SignatoryConfig(s_pemFilePath_),
                                 new NormalProperties(ClientType.SELF_TSP, ""),
@@ -823,8 +817,7 @@ namespace BriveTra.TaxOperations.ERP
                 }
                 else if (PrivateKeyReadingMode == 1) // PrivateKey Text
                 {
-                    var taxApiService =
-                        TaxApiService.Instance
+                    TaxApiService.Instance
                             .Init(MemoryID_,
                                 new SignatoryConfig(PrivateKey_, null),
                                 new NormalProperties(ClientType.SELF_TSP, ""),
@@ -900,14 +893,14 @@ namespace BriveTra.TaxOperations.ERP
                     decimal sumTaxItemTot = Convert.ToDecimal(dt_InvoiceH.Rows[0]["SumTaxItemTot"]);
                     decimal SumInvoiceIncreaseTot = Convert.ToDecimal(dt_InvoiceH.Rows[0]["SumInvoiceIncreaseTot"]);
                     decimal PayableTot = Convert.ToDecimal(dt_InvoiceH.Rows[0]["PayableTot"]);
-                    decimal? Tonw = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_tonw"], 0));
-                    decimal? Torv = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_torv"], 0));
-                    decimal? Tocv = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_tocv"], 0));
+                    decimal? Tonw = Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_tonw"], 0);
+                    decimal? Torv = Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_torv"], 0);
+                    decimal? Tocv = Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_tocv"], 0);
                     int? Setm = Convert.ToInt32(dt_InvoiceH.Rows[0]["TP_Fix_setm_ID"]);
-                    decimal? Cap = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_cap"], 0));
-                    decimal? Insp = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_insp"], 0));
-                    decimal? Tvop = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_tvop"], 0));
-                    decimal? Tax17 = Convert.ToDecimal(Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_Tax17"], 0));
+                    decimal? Cap = Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_cap"], 0);
+                    decimal? Insp = Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_insp"], 0);
+                    decimal? Tvop = Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_tvop"], 0);
+                    decimal? Tax17 = Validating.GetNumericValue(dt_InvoiceH.Rows[0]["TaxPayer_Tax17"], 0);
                     string s_iinn = Convert.ToString(dt_InvoiceH.Rows[0]["TaxPayer_iinn"]);
                     string s_acn = Convert.ToString(dt_InvoiceH.Rows[0]["TaxPayer_acn"]);
                     string s_trmn = Convert.ToString(dt_InvoiceH.Rows[0]["TaxPayer_trmn"]);

@@ -258,21 +258,21 @@ namespace BriveTra.TaxOperations.POS
 
                     TaxPayer_tbill = Convert.ToDecimal(WhDocH_Table.Rows[0]["PayablePrice"]); // مجموع کل قبض + مالیات و عوارض * کلیدی
 
-                    TaxPayer_tonw = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_tonw"], 0)); // مجموع وزن خالص (کیلوگرم)
+                    TaxPayer_tonw = FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_tonw"], 0); // مجموع وزن خالص (کیلوگرم)
 
-                    TaxPayer_torv = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_torv"], 0)); // مجموع آوردهدی ارزش (یورو)
+                    TaxPayer_torv = FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_torv"], 0); // مجموع آوردهدی ارزش (یورو)
 
-                    TaxPayer_tocv = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_tocv"], 0)); // مجموع آوردهدی ارزش برابر ریال
+                    TaxPayer_tocv = FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_tocv"], 0); // مجموع آوردهدی ارزش برابر ریال
 
                     TaxPayer_setm_ID = Convert.ToInt32(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TP_Fix_setm_ID"], 0)); // روش تسویه
 
-                    TaxPayer_cap = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_cap"], 0));  // شماره عوارض
+                    TaxPayer_cap = FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_cap"], 0);  // شماره عوارض
 
-                    TaxPayer_insp = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_insp"], 0));  // شماره مالیات
+                    TaxPayer_insp = FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_insp"], 0);  // شماره مالیات
 
-                    TaxPayer_tvop = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_tvop"], 0));  // شماره حق بیمه
+                    TaxPayer_tvop = FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_tvop"], 0);  // شماره حق بیمه
 
-                    TaxPayer_Tax17 = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_Tax17"], 0)); // جمع کل قبض با احتساب موارد مؤثر در مالیات بر ارزش افزوده
+                    TaxPayer_Tax17 = FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_Tax17"], 0); // جمع کل قبض با احتساب موارد مؤثر در مالیات بر ارزش افزوده
 
                     TaxPayer_iinn = Convert.ToString(WhDocH_Table.Rows[0]["TaxPayer_iinn"]); // کد شعبه صادرکننده صورتحساب
                     TaxPayer_acn = Convert.ToString(WhDocH_Table.Rows[0]["TaxPayer_acn"]); // شماره حسابی که فروش به آن واریز شده
@@ -290,8 +290,8 @@ namespace BriveTra.TaxOperations.POS
                     // The header's Tvam, Todam and Tbill are taken from these three columns, not
                     // from TotalTaxPriceItems, TotalIncreasePrice and PayablePrice read above.
                     TaxPayer_tvam_sh_fo = Convert.ToDecimal(WhDocH_Table.Rows[0]["TaxPayer_tvam"]); // مجموع مالیات بر ارزش افزوده به تومان
-                    TaxPayer_todam_sh_fo = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_todam"], 0)); // مجموع عوارض به تومان
-                    TaxPayer_tbill_sh_fo = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_tbill"], 0)); // مجموع کل به تومان
+                    TaxPayer_todam_sh_fo = FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_todam"], 0); // مجموع عوارض به تومان
+                    TaxPayer_tbill_sh_fo = FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_tbill"], 0); // مجموع کل به تومان
                 }
 
                 //اطلاعات فاکتور
@@ -487,11 +487,11 @@ namespace BriveTra.TaxOperations.POS
                     switch (InvoiceType_)
                     {
                         case BriveTra.DBLayer.POS.Enums.InvoiceType.فاکتور_فروش:
-                            TaxPayer_outputvalue_sh_fo = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["OutputValue"], 0)); // مبلغ کالا, کلیدی
+                            TaxPayer_outputvalue_sh_fo = FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["OutputValue"], 0); // مبلغ کالا, کلیدی
 
                             break;
                         case BriveTra.DBLayer.POS.Enums.InvoiceType.فاکتور_برگشت_از_فروش:
-                            TaxPayer_outputvalue_sh_fo = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["InputValue"], 0)); // مبلغ کالا, کلیدی
+                            TaxPayer_outputvalue_sh_fo = FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["InputValue"], 0); // مبلغ کالا, کلیدی
 
                             break;
                     }
@@ -499,57 +499,57 @@ namespace BriveTra.TaxOperations.POS
 
                     TaxPayer_CM_MeasureUnit_CodeInTaxSystem = Convert.ToString(WhDocD_Table.Rows[TableRow]["CM_MeasureUnit_CodeInTaxSystem"]); // واحد اندازه گیری کالا * کلیدی
 
-                    TaxPayer_nw = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_nw"], 0)); // مقدار کالا
+                    TaxPayer_nw = FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_nw"], 0); // مقدار کالا
 
-                    TaxPayer_fee = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["UnitPrice"], 0)); // مبلغ واحد, کلیدی
+                    TaxPayer_fee = FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["UnitPrice"], 0); // مبلغ واحد, کلیدی
 
-                    TaxPayer_cfee = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_cfee"], 0)); // مبلغ ارزی
+                    TaxPayer_cfee = FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_cfee"], 0); // مبلغ ارزی
 
                     TaxPayer_cut = Convert.ToString(WhDocD_Table.Rows[TableRow]["ISO_4217_AlphabeticCode"]); // واحد ارزی
 
-                    TaxPayer_exr = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_exr"], 0)); // میزان برابری ارز با ریال
+                    TaxPayer_exr = FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_exr"], 0); // میزان برابری ارز با ریال
 
-                    TaxPayer_ssrv = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_ssrv"], 0)); // ارزش ریالی فروش
+                    TaxPayer_ssrv = FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_ssrv"], 0); // ارزش ریالی فروش
 
-                    TaxPayer_sscv = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_sscv"], 0)); // مبلغ ارزی فروش
+                    TaxPayer_sscv = FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_sscv"], 0); // مبلغ ارزی فروش
 
-                    TaxPayer_prdis = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_prdis"], 0)); // مبلغ قبل از تخفیف, کلیدی
+                    TaxPayer_prdis = FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_prdis"], 0); // مبلغ قبل از تخفیف, کلیدی
 
-                    TaxPayer_dis = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_dis"], 0)); // مبلغ تخفیف
+                    TaxPayer_dis = FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_dis"], 0); // مبلغ تخفیف
 
-                    TaxPayer_adis = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_adis"], 0)); // مبلغ بعد از تخفیف, کلیدی
+                    TaxPayer_adis = FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_adis"], 0); // مبلغ بعد از تخفیف, کلیدی
 
-                    TaxPayer_vra = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPercent"], 0)); // درصد مالیات بر ارزش افزوده, کلیدی
+                    TaxPayer_vra = FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPercent"], 0); // درصد مالیات بر ارزش افزوده, کلیدی
 
-                    TaxPayer_vam = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_vam"], 0)); // مبلغ مالیات بر ارزش افزوده, کلیدی
+                    TaxPayer_vam = FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_vam"], 0); // مبلغ مالیات بر ارزش افزوده, کلیدی
 
                     TaxPayer_odt = Convert.ToString(WhDocD_Table.Rows[TableRow]["TaxPayer_odt"]); // نوع عوارض
 
-                    TaxPayer_odr = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_odr"], 0)); //  درصد عوارض
+                    TaxPayer_odr = FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_odr"], 0); //  درصد عوارض
 
-                    TaxPayer_odam = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_odam"], 0)); // مبلغ عوارض
+                    TaxPayer_odam = FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_odam"], 0); // مبلغ عوارض
 
                     TaxPayer_olt = Convert.ToString(WhDocD_Table.Rows[TableRow]["TaxPayer_olt"]); // نوع عوارض وضع شده
 
-                    TaxPayer_olr = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_olr"], 0)); // درصد عوارض وضع شده
+                    TaxPayer_olr = FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_olr"], 0); // درصد عوارض وضع شده
 
-                    TaxPayer_olam = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_olam"], 0)); // مبلغ عوارض وضع شده
+                    TaxPayer_olam = FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_olam"], 0); // مبلغ عوارض وضع شده
 
-                    TaxPayer_consfee = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_consfee"], 0)); // مبلغ اجرت ساخت
+                    TaxPayer_consfee = FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_consfee"], 0); // مبلغ اجرت ساخت
 
-                    TaxPayer_spro = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_spro"], 0)); // سود فروشنده
+                    TaxPayer_spro = FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_spro"], 0); // سود فروشنده
 
-                    TaxPayer_bros = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_bros"], 0)); // سود خریدار
+                    TaxPayer_bros = FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_bros"], 0); // سود خریدار
 
-                    TaxPayer_tcpbs = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_tcpbs"], 0)); // مبلغ سود و زیان فروش
+                    TaxPayer_tcpbs = FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_tcpbs"], 0); // مبلغ سود و زیان فروش
 
-                    TaxPayer_cop = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_cop"], 0)); // حق بیمه
+                    TaxPayer_cop = FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_cop"], 0); // حق بیمه
 
-                    TaxPayer_vop = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_vop"], 0)); // سایر مالیات، عوارض و همچنین
+                    TaxPayer_vop = FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_vop"], 0); // سایر مالیات، عوارض و همچنین
                     TaxPayer_bsrn = Convert.ToString(WhDocD_Table.Rows[TableRow]["TaxPayer_bsrn"]); // شماره قبض انحصاری
 
                     // ارزش افزوده مبلغ، عوارض و سایر وجوهکلیدی
-                    TaxPayer_tsstam = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_tsstam"], 0)); // مبلغ محصول منهای تخفیف و علاوه بر آن مالیات، عوارض و سایر وجوه (ارزش افزوده)
+                    TaxPayer_tsstam = FendebexLibrary.Validating.GetNumericValue(WhDocD_Table.Rows[TableRow]["TaxPayer_tsstam"], 0); // مبلغ محصول منهای تخفیف و علاوه بر آن مالیات، عوارض و سایر وجوه (ارزش افزوده)
 
                     
 
@@ -1019,21 +1019,21 @@ namespace BriveTra.TaxOperations.POS
 
                     TaxPayer_tbill = Convert.ToDecimal(WhDocH_Table.Rows[0]["PayablePrice"]); // مجموع کل قبض + مالیات و عوارض * کلیدی
 
-                    TaxPayer_tonw = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_tonw"], 0)); // مجموع وزن خالص (کیلوگرم)
+                    TaxPayer_tonw = FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_tonw"], 0); // مجموع وزن خالص (کیلوگرم)
 
-                    TaxPayer_torv = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_torv"], 0)); // مجموع آوردهدی ارزش (یورو)
+                    TaxPayer_torv = FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_torv"], 0); // مجموع آوردهدی ارزش (یورو)
 
-                    TaxPayer_tocv = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_tocv"], 0)); // مجموع آوردهدی ارزش برابر ریال
+                    TaxPayer_tocv = FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_tocv"], 0); // مجموع آوردهدی ارزش برابر ریال
 
                     TaxPayer_setm_ID = Convert.ToInt32(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TP_Fix_setm_ID"], 0)); // روش تسویه
 
-                    TaxPayer_cap = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_cap"], 0));  // شماره عوارض
+                    TaxPayer_cap = FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_cap"], 0);  // شماره عوارض
 
-                    TaxPayer_insp = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_insp"], 0));  // شماره مالیات
+                    TaxPayer_insp = FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_insp"], 0);  // شماره مالیات
 
-                    TaxPayer_tvop = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_tvop"], 0));  // شماره حق بیمه
+                    TaxPayer_tvop = FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_tvop"], 0);  // شماره حق بیمه
 
-                    TaxPayer_Tax17 = Convert.ToDecimal(FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_Tax17"], 0)); // جمع کل قبض با احتساب موارد مؤثر در مالیات بر ارزش افزوده
+                    TaxPayer_Tax17 = FendebexLibrary.Validating.GetNumericValue(WhDocH_Table.Rows[0]["TaxPayer_Tax17"], 0); // جمع کل قبض با احتساب موارد مؤثر در مالیات بر ارزش افزوده
 
                     TaxPayer_iinn = Convert.ToString(WhDocH_Table.Rows[0]["TaxPayer_iinn"]); // کد شعبه صادرکننده صورتحساب
                     TaxPayer_acn = Convert.ToString(WhDocH_Table.Rows[0]["TaxPayer_acn"]); // شماره حسابی که فروش به آن واریز شده
