@@ -157,7 +157,6 @@ namespace BriveTra.DBLayer.ERP
                 //مشخص کردن دستور اجرائی
                 string CommandText_ = "";
 
-                CommandText_ = "";
                 CommandText_ = CommandText_ + "UPDATE GN_AppSetting\n";
                 CommandText_ = CommandText_ + "SET MemoryID = @MemoryID\n";
                 CommandText_ = CommandText_ + ",PrivateKey = @PrivateKey\n";
@@ -216,7 +215,6 @@ namespace BriveTra.DBLayer.ERP
                 //مشخص کردن دستور اجرائی
                 string CommandText_ = "";
 
-                CommandText_ = "";
                 CommandText_ = CommandText_ + "UPDATE GN_Company\n";
                 CommandText_ = CommandText_ + "SET EconomicNumber = @EconomicNumber\n";
                 CommandText_ = CommandText_ + "WHERE (RowID = @RowID)\n";
@@ -295,7 +293,6 @@ namespace BriveTra.DBLayer.ERP
                 //مشخص کردن دستور اجرائی
                 string CommandText_ = "";
 
-                CommandText_ = "";
                 // The table name cannot be sent as a parameter, so it is bracketed into the text
                 // instead. All values still go through parameters.
                 CommandText_ = CommandText_ + "UPDATE " + QuoteTableName(TableName_) + "\n";
@@ -425,7 +422,6 @@ namespace BriveTra.DBLayer.ERP
                 //مشخص کردن دستور اجرائی
                 string CommandText_ = "";
 
-                CommandText_ = "";
                 CommandText_ = CommandText_ + "UPDATE " + QuoteTableName(TableName_) + "\n";
                 //--
                 CommandText_ = CommandText_ + "SET GN_Currencies_ID = @GN_Currencies_ID\n";
@@ -519,7 +515,6 @@ namespace BriveTra.DBLayer.ERP
                 //مشخص کردن دستور اجرائی
                 string CommandText_ = "";
 
-                CommandText_ = "";
                 CommandText_ = CommandText_ + "UPDATE " + QuoteTableName(TableName_) + "\n";
                 //--
                 CommandText_ = CommandText_ + "SET \n";
@@ -569,7 +564,6 @@ namespace BriveTra.DBLayer.ERP
                 //مشخص کردن دستور اجرائی
                 string CommandText_ = "";
 
-                CommandText_ = "";
                 CommandText_ = CommandText_ + "UPDATE " + QuoteTableName(TableName_) + "\n";
                 //--
                 CommandText_ = CommandText_ + "SET \n";
@@ -619,7 +613,6 @@ namespace BriveTra.DBLayer.ERP
                 //مشخص کردن دستور اجرائی
                 string CommandText_ = "";
 
-                CommandText_ = "";
                 CommandText_ = CommandText_ + "UPDATE " + QuoteTableName(TableName_) + "\n";
                 //--
                 CommandText_ = CommandText_ + "SET \n";
@@ -669,7 +662,6 @@ namespace BriveTra.DBLayer.ERP
                 //مشخص کردن دستور اجرائی
                 string CommandText_ = "";
 
-                CommandText_ = "";
                 CommandText_ = CommandText_ + "UPDATE " + QuoteTableName(TableName_) + "\n";
                 //--
                 CommandText_ = CommandText_ + "SET \n";
@@ -719,7 +711,6 @@ namespace BriveTra.DBLayer.ERP
                 //مشخص کردن دستور اجرائی
                 string CommandText_ = "";
 
-                CommandText_ = "";
                 CommandText_ = CommandText_ + "UPDATE " + QuoteTableName(TableName_) + "\n";
                 //--
                 CommandText_ = CommandText_ + "SET \n";
@@ -769,7 +760,6 @@ namespace BriveTra.DBLayer.ERP
                 //مشخص کردن دستور اجرائی
                 string CommandText_ = "";
 
-                CommandText_ = "";
                 CommandText_ = CommandText_ + "UPDATE " + QuoteTableName(TableName_) + "\n";
                 //--
                 CommandText_ = CommandText_ + "SET \n";
@@ -819,7 +809,6 @@ namespace BriveTra.DBLayer.ERP
                 //مشخص کردن دستور اجرائی
                 string CommandText_ = "";
 
-                CommandText_ = "";
                 CommandText_ = CommandText_ + "UPDATE " + QuoteTableName(TableName_) + "\n";
                 //--
                 CommandText_ = CommandText_ + "SET \n";
@@ -869,7 +858,6 @@ namespace BriveTra.DBLayer.ERP
                 //مشخص کردن دستور اجرائی
                 string CommandText_ = "";
 
-                CommandText_ = "";
                 CommandText_ = CommandText_ + "UPDATE " + QuoteTableName(TableName_) + "\n";
                 //--
                 CommandText_ = CommandText_ + "SET \n";
@@ -919,7 +907,6 @@ namespace BriveTra.DBLayer.ERP
                 //مشخص کردن دستور اجرائی
                 string CommandText_ = "";
 
-                CommandText_ = "";
                 CommandText_ = CommandText_ + "UPDATE " + QuoteTableName(TableName_) + "\n";
                 //--
                 CommandText_ = CommandText_ + "SET \n";
@@ -970,7 +957,6 @@ namespace BriveTra.DBLayer.ERP
                 //مشخص کردن دستور اجرائی
                 string CommandText_ = "";
 
-                CommandText_ = "";
                 CommandText_ = CommandText_ + "UPDATE " + QuoteTableName(TableName_) + "\n";
                 //--
                 CommandText_ = CommandText_ + "SET \n";
@@ -1023,7 +1009,6 @@ namespace BriveTra.DBLayer.ERP
                 //مشخص کردن دستور اجرائی
                 string CommandText_ = "";
 
-                CommandText_ = "";
                 CommandText_ = CommandText_ + "UPDATE " + QuoteTableName(TableName_) + "\n";
                 //--
                 CommandText_ = CommandText_ + "SET \n";
@@ -1073,7 +1058,6 @@ namespace BriveTra.DBLayer.ERP
                 //مشخص کردن دستور اجرائی
                 string CommandText_ = "";
 
-                CommandText_ = "";
                 CommandText_ = CommandText_ + "UPDATE " + QuoteTableName(TableName_) + "\n";
                 //--
                 CommandText_ = CommandText_ + "SET \n";
@@ -1123,7 +1107,6 @@ namespace BriveTra.DBLayer.ERP
                 //مشخص کردن دستور اجرائی
                 string CommandText_ = "";
 
-                CommandText_ = "";
                 CommandText_ = CommandText_ + "UPDATE " + QuoteTableName(TableName_) + "\n";
                 //--
                 CommandText_ = CommandText_ + "SET \n";
@@ -1173,7 +1156,6 @@ namespace BriveTra.DBLayer.ERP
                 //مشخص کردن دستور اجرائی
                 string CommandText_ = "";
 
-                CommandText_ = "";
                 CommandText_ = CommandText_ + "UPDATE " + QuoteTableName(TableName_) + "\n";
                 //--
                 CommandText_ = CommandText_ + "SET \n";
@@ -1223,7 +1205,6 @@ namespace BriveTra.DBLayer.ERP
                 //مشخص کردن دستور اجرائی
                 string CommandText_ = "";
 
-                CommandText_ = "";
                 CommandText_ = CommandText_ + "UPDATE " + QuoteTableName(TableName_) + "\n";
                 //--
                 CommandText_ = CommandText_ + "SET \n";
@@ -1273,7 +1254,6 @@ namespace BriveTra.DBLayer.ERP
                 //مشخص کردن دستور اجرائی
                 string CommandText_ = "";
 
-                CommandText_ = "";
                 CommandText_ = CommandText_ + "UPDATE " + QuoteTableName(TableName_) + "\n";
                 //--
                 CommandText_ = CommandText_ + "SET \n";
@@ -1323,7 +1303,6 @@ namespace BriveTra.DBLayer.ERP
                 //مشخص کردن دستور اجرائی
                 string CommandText_ = "";
 
-                CommandText_ = "";
                 CommandText_ = CommandText_ + "UPDATE " + QuoteTableName(TableName_) + "\n";
                 //--
                 CommandText_ = CommandText_ + "SET \n";
@@ -1373,7 +1352,6 @@ namespace BriveTra.DBLayer.ERP
                 //مشخص کردن دستور اجرائی
                 string CommandText_ = "";
 
-                CommandText_ = "";
                 CommandText_ = CommandText_ + "UPDATE " + QuoteTableName(TableName_) + "\n";
                 //--
                 CommandText_ = CommandText_ + "SET \n";
@@ -1426,7 +1404,6 @@ namespace BriveTra.DBLayer.ERP
                 //مشخص کردن دستور اجرائی
                 string CommandText_ = "";
 
-                CommandText_ = "";
                 CommandText_ = CommandText_ + "UPDATE " + QuoteTableName(TableName_) + "\n";
                 //--
                 CommandText_ = CommandText_ + "SET \n";
@@ -1476,7 +1453,6 @@ namespace BriveTra.DBLayer.ERP
                 //مشخص کردن دستور اجرائی
                 string CommandText_ = "";
 
-                CommandText_ = "";
                 CommandText_ = CommandText_ + "UPDATE " + QuoteTableName(TableName_) + "\n";
                 //--
                 CommandText_ = CommandText_ + "SET \n";
@@ -1526,7 +1502,6 @@ namespace BriveTra.DBLayer.ERP
                 //مشخص کردن دستور اجرائی
                 string CommandText_ = "";
 
-                CommandText_ = "";
                 CommandText_ = CommandText_ + "UPDATE " + QuoteTableName(TableName_) + "\n";
                 //--
                 CommandText_ = CommandText_ + "SET \n";
@@ -1576,7 +1551,6 @@ namespace BriveTra.DBLayer.ERP
                 //مشخص کردن دستور اجرائی
                 string CommandText_ = "";
 
-                CommandText_ = "";
                 CommandText_ = CommandText_ + "UPDATE " + QuoteTableName(TableName_) + "\n";
                 //--
                 CommandText_ = CommandText_ + "SET \n";
@@ -1626,7 +1600,6 @@ namespace BriveTra.DBLayer.ERP
                 //مشخص کردن دستور اجرائی
                 string CommandText_ = "";
 
-                CommandText_ = "";
                 CommandText_ = CommandText_ + "UPDATE " + QuoteTableName(TableName_) + "\n";
                 //--
                 CommandText_ = CommandText_ + "SET \n";
@@ -2084,7 +2057,6 @@ namespace BriveTra.DBLayer.ERP
                 //مشخص کردن دستور اجرائی
                 string CommandText_ = "";
 
-                CommandText_ = "";
                 CommandText_ = CommandText_ + "UPDATE " + QuoteTableName(TableName_) + "\n";
                 //--
                 CommandText_ = CommandText_ + "SET \n";
@@ -2134,7 +2106,6 @@ namespace BriveTra.DBLayer.ERP
                 //مشخص کردن دستور اجرائی
                 string CommandText_ = "";
 
-                CommandText_ = "";
                 CommandText_ = CommandText_ + "UPDATE " + QuoteTableName(TableName_) + "\n";
                 //--
                 CommandText_ = CommandText_ + "SET \n";
