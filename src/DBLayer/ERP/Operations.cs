@@ -2220,7 +2220,7 @@ namespace BriveTra.DBLayer.ERP
 
                 //-----------------------------------------------
                 //محاسبه سهم پول نقد جزئیات
-                decimal TaxPayer_cop_Tot = 0;
+                decimal TaxPayer_tvop_Tot = 0;
                 // Each line gets shares in proportion to its adis over tadis, so the lines' cop
                 // add up to cap. With a tadis of 0 every line gets 0.
                 for (int i = 0; i < dt_child.Rows.Count; i++)
@@ -2238,7 +2238,7 @@ namespace BriveTra.DBLayer.ERP
                     // The total is built from the untrimmed vop values and trimmed only once at
                     // the end, so it can differ by a small remainder from the sum of the trimmed
                     // line values.
-                    TaxPayer_cop_Tot = TaxPayer_cop_Tot + TaxPayer_vop_child_;
+                    TaxPayer_tvop_Tot = TaxPayer_tvop_Tot + TaxPayer_vop_child_;
 
                     TaxPayer_cop_ = Common.CutOff_Decimlas_As_Decimal(TaxPayer_cop_);
                     if (!Update_SL_InvoiceD_OR_SL_InvoiceReturnD_TaxPayer_TaxPayer_cop(RowID_child, ChildTable_, TaxPayer_cop_))
@@ -2265,9 +2265,9 @@ namespace BriveTra.DBLayer.ERP
                 {
                     return result;
                 }
-                TaxPayer_cop_Tot = Common.CutOff_Decimlas_As_Decimal(TaxPayer_cop_Tot);
+                TaxPayer_tvop_Tot = Common.CutOff_Decimlas_As_Decimal(TaxPayer_tvop_Tot);
                 // The accumulated vop total is stored in the header's tvop column.
-                if (!Update_SL_InvoiceH_OR_SL_InvoiceReturnH_TaxPayer_tvop(RowID_, TableName_, TaxPayer_cop_Tot))
+                if (!Update_SL_InvoiceH_OR_SL_InvoiceReturnH_TaxPayer_tvop(RowID_, TableName_, TaxPayer_tvop_Tot))
                 {
                     return result;
                 }

@@ -175,7 +175,7 @@ namespace BriveTra.DBLayer.POS
                 decimal TaxPayer_adis_ = 0;
                 decimal TaxPayer_tvam_ = 0;
                 decimal TaxPayer_todam_ = 0;
-                decimal TaxPayer_billid_ = 0;
+                decimal TaxPayer_tbill_ = 0;
                 if (dt_WhDocH.Rows.Count > 0)
                 {
                     Fix_TP_inp_ID_ = (int)Validating.GetNumericValue(dt_WhDocH.Rows[0]["TP_Fix_inp_ID"], 0);
@@ -185,7 +185,7 @@ namespace BriveTra.DBLayer.POS
                 }
                 for (int k = 0; k < dt_WhDocD.Rows.Count; k++)
                 {
-                    long WhDocD_RowID_ReceiveType_ = -1;
+                    long WhDocD_RowID_ = -1;
                     decimal WhDocD_Output_ = 0;
                     int Fix_DiscountType_ID = 1;
                     decimal WhDocD_Discount_Percent_ = 0;
@@ -202,7 +202,7 @@ namespace BriveTra.DBLayer.POS
                     decimal TaxPayer_olam_ = 0;
                     decimal TaxPayer_ssrv_ = 0;
 
-                    WhDocD_RowID_ReceiveType_ = Convert.ToInt64(Validating.GetNumericValue(dt_WhDocD.Rows[k]["RowID"], 0));
+                    WhDocD_RowID_ = Convert.ToInt64(Validating.GetNumericValue(dt_WhDocD.Rows[k]["RowID"], 0));
 
 
                     // For a sales return, the quantity comes from InputValue, and for a sale it
@@ -442,27 +442,27 @@ namespace BriveTra.DBLayer.POS
                     // The five line fields are written one statement at a time. The first failure
                     // jumps to Op_Finish with false, leaving this line partly updated and the
                     // header untouched.
-                    if (!Update_SL_InvoiceD_OR_SL_InvoiceReturnD_TaxPayer_TaxPayer_prdis(WhDocD_RowID_ReceiveType_, WhDocD_TotalPriceBeforDiscount))
+                    if (!Update_SL_InvoiceD_OR_SL_InvoiceReturnD_TaxPayer_TaxPayer_prdis(WhDocD_RowID_, WhDocD_TotalPriceBeforDiscount))
                     {
                         goto Op_Finish;
                     }
 
-                    if (!Update_SL_InvoiceD_OR_SL_InvoiceReturnD_TaxPayer_TaxPayer_dis(WhDocD_RowID_ReceiveType_, WhDocD_Discount_DiscountPrice_))
+                    if (!Update_SL_InvoiceD_OR_SL_InvoiceReturnD_TaxPayer_TaxPayer_dis(WhDocD_RowID_, WhDocD_Discount_DiscountPrice_))
                     {
                         goto Op_Finish;
                     }
 
-                    if (!Update_SL_InvoiceD_OR_SL_InvoiceReturnD_TaxPayer_TaxPayer_adis(WhDocD_RowID_ReceiveType_, WhDocD_TotalPriceAfterDiscount_))
+                    if (!Update_SL_InvoiceD_OR_SL_InvoiceReturnD_TaxPayer_TaxPayer_adis(WhDocD_RowID_, WhDocD_TotalPriceAfterDiscount_))
                     {
                         goto Op_Finish;
                     }
 
-                    if (!Update_SL_InvoiceD_OR_SL_InvoiceReturnD_TaxPayer_TaxPayer_vam(WhDocD_RowID_ReceiveType_, WhDocD_TaxPrice_))
+                    if (!Update_SL_InvoiceD_OR_SL_InvoiceReturnD_TaxPayer_TaxPayer_vam(WhDocD_RowID_, WhDocD_TaxPrice_))
                     {
                         goto Op_Finish;
                     }
 
-                    if (!Update_SL_InvoiceD_OR_SL_InvoiceReturnD_TaxPayer_TaxPayer_tsstam(WhDocD_RowID_ReceiveType_, WhDocD_TotalPrice_))
+                    if (!Update_SL_InvoiceD_OR_SL_InvoiceReturnD_TaxPayer_TaxPayer_tsstam(WhDocD_RowID_, WhDocD_TotalPrice_))
                     {
                         goto Op_Finish;
                     }
@@ -471,7 +471,7 @@ namespace BriveTra.DBLayer.POS
                     // The header totals are sums of the values already cut per line, so they match
                     // the stored line fields exactly.
                     TaxPayer_tvam_ += WhDocD_TaxPrice_;
-                    TaxPayer_billid_ += WhDocD_TotalPrice_;
+                    TaxPayer_tbill_ += WhDocD_TotalPrice_;
                     TaxPayer_tprdis_ += WhDocD_TotalPriceBeforDiscount;
                     TaxPayer_tdis_ += WhDocD_Discount_DiscountPrice_;
                     TaxPayer_adis_ += WhDocD_TotalPriceAfterDiscount_;
@@ -510,7 +510,7 @@ namespace BriveTra.DBLayer.POS
 
                 // The header tbill receives the sum of line totals (tsstam). The cash share
                 // calculation later reads it as the divisor.
-                if (!Update_SL_InvoiceH_OR_SL_InvoiceReturnH_TaxPayer_tbill(RowID_, TaxPayer_billid_))
+                if (!Update_SL_InvoiceH_OR_SL_InvoiceReturnH_TaxPayer_tbill(RowID_, TaxPayer_tbill_))
                 {
                     goto Op_Finish;
                 }
@@ -1830,7 +1830,7 @@ namespace BriveTra.DBLayer.POS
                 decimal TaxPayer_tadis_ = 0;
                 decimal TaxPayer_tvam_ = 0;
                 decimal TaxPayer_todam_ = 0;
-                decimal TaxPayer_billid_ = 0;
+                decimal TaxPayer_tbill_ = 0;
                 decimal CashAmount_ = 0;
                 decimal TaxPayer_cap_ = 0;
                 decimal TaxPayer_insp_ = 0;
@@ -1846,9 +1846,7 @@ namespace BriveTra.DBLayer.POS
                     TaxPayer_tadis_ = Validating.GetNumericValue(dt_WhDocH.Rows[0]["TaxPayer_tadis"], 0);
                     TaxPayer_tvam_ = Validating.GetNumericValue(dt_WhDocH.Rows[0]["TaxPayer_tvam"], 0);
                     TaxPayer_todam_ = Validating.GetNumericValue(dt_WhDocH.Rows[0]["TaxPayer_todam"], 0);
-                    // The local is named billid but holds the header's TaxPayer_tbill total, not
-                    // the string bill id field.
-                    TaxPayer_billid_ = Validating.GetNumericValue(dt_WhDocH.Rows[0]["TaxPayer_tbill"], 0);
+                    TaxPayer_tbill_ = Validating.GetNumericValue(dt_WhDocH.Rows[0]["TaxPayer_tbill"], 0);
                 }
 
                 // With no cash amount (0, negative or a missing header), cap stays 0. In that case
@@ -1861,7 +1859,7 @@ namespace BriveTra.DBLayer.POS
                     // which is cut to 458 if the cut-off drops all decimals. When tbill is 0, the
                     // division throws DivideByZeroException. The catch below records it in
                     // LastErr_ and the method returns false.
-                    TaxPayer_cap_ = CashAmount_ - CashAmount_ * TaxPayer_tvam_ / TaxPayer_billid_ - TaxPayer_todam_;
+                    TaxPayer_cap_ = CashAmount_ - CashAmount_ * TaxPayer_tvam_ / TaxPayer_tbill_ - TaxPayer_todam_;
                     TaxPayer_cap_ = Common.CutOff_Decimlas_As_Decimal(TaxPayer_cap_, false);
                 }
 
@@ -1872,7 +1870,7 @@ namespace BriveTra.DBLayer.POS
                     // insp is whatever remains of the bill after duties, VAT and the cash share.
                     // It is computed from cap after cap has been cut, so cap + insp + tvam + todam
                     // equals tbill before insp itself is cut.
-                    TaxPayer_insp_ = TaxPayer_billid_ - TaxPayer_todam_ - TaxPayer_tvam_ - TaxPayer_cap_;
+                    TaxPayer_insp_ = TaxPayer_tbill_ - TaxPayer_todam_ - TaxPayer_tvam_ - TaxPayer_cap_;
                     TaxPayer_insp_ = Common.CutOff_Decimlas_As_Decimal(TaxPayer_insp_, false);
                 }
 
@@ -1880,7 +1878,7 @@ namespace BriveTra.DBLayer.POS
                 for (int k = 0; k < dt_WhDocD.Rows.Count; k++)
                 {
                     long WhDocD_RowID_ = -1;
-                    decimal WhDocD_TaxPrice_ = 0;
+                    decimal WhDocD_TaxPayer_adis_ = 0;
                     decimal WhDocD_Default_Cop_ = 0;
                     decimal WhDocD_Default_Vop_ = 0;
 
@@ -1888,14 +1886,12 @@ namespace BriveTra.DBLayer.POS
 
                     decimal WhDocD_TaxPayer_vam_ = Validating.GetNumericValue(dt_WhDocD.Rows[k]["TaxPayer_vam"], 0);
 
-                    // Despite its name, this local holds the line's after-discount amount
-                    // TaxPayer_adis, not the line's tax price.
-                    WhDocD_TaxPrice_ =Validating.GetNumericValue(dt_WhDocD.Rows[k]["TaxPayer_adis"], 0);
+                    WhDocD_TaxPayer_adis_ =Validating.GetNumericValue(dt_WhDocD.Rows[k]["TaxPayer_adis"], 0);
 
                     // Each line's cop is its adis scaled by cap/tadis, so the lines' cop add up to
                     // cap. When tadis is 0, or when cap is 0, that is, when there is no cash
                     // amount, every line gets 0.
-                    WhDocD_Default_Cop_ = TaxPayer_tadis_ == 0 ? 0 : WhDocD_TaxPrice_ * TaxPayer_cap_ / TaxPayer_tadis_;
+                    WhDocD_Default_Cop_ = TaxPayer_tadis_ == 0 ? 0 : WhDocD_TaxPayer_adis_ * TaxPayer_cap_ / TaxPayer_tadis_;
                     // vop uses the same cap/tadis ratio, applied to the line's stored VAT
                     // (TaxPayer_vam) instead of its adis.
                     WhDocD_Default_Vop_ = TaxPayer_tadis_ == 0 ? 0 : WhDocD_TaxPayer_vam_ * TaxPayer_cap_ / TaxPayer_tadis_;
