@@ -162,10 +162,8 @@ namespace BriveTra.DBLayer.POS
 
                 // The Reports instance is created without this object's connection or transaction.
                 Reports Rp_ = new Reports();
-                DataTable dt_WhDocH = new DataTable();
-                DataTable dt_WhDocD = new DataTable();
-                dt_WhDocH = Rp_.WhDocH(RowID_);
-                dt_WhDocD = Rp_.WhDocD_For_TaxPayer(RowID_);
+                DataTable dt_WhDocH = Rp_.WhDocH(RowID_);
+                DataTable dt_WhDocD = Rp_.WhDocD_For_TaxPayer(RowID_);
                 // This default is only used when the header row is missing, because the header's
                 // Fix_WhDocType2_ID overwrites it.
                 int WhDocType_ID_ = Fixed.WhDocType.SL_Invoice;
@@ -1822,10 +1820,8 @@ namespace BriveTra.DBLayer.POS
             {
 
                 Reports Rp_ = new Reports();
-                DataTable dt_WhDocH = new DataTable();
-                DataTable dt_WhDocD = new DataTable();
-                dt_WhDocH = Rp_.WhDocH(RowID_);
-                dt_WhDocD = Rp_.WhDocD_For_TaxPayer(RowID_);
+                DataTable dt_WhDocH = Rp_.WhDocH(RowID_);
+                DataTable dt_WhDocD = Rp_.WhDocD_For_TaxPayer(RowID_);
 
                 decimal TaxPayer_tadis_ = 0;
                 decimal TaxPayer_tvam_ = 0;

@@ -789,12 +789,10 @@ namespace BriveTra.TaxOperations.POS
 
             BriveTra.DBLayer.POS.Reports _Reports = new BriveTra.DBLayer.POS.Reports();
 
-            DataTable WhDocH_Table = new DataTable();
-            DataTable WhDocD_Table = new DataTable();
+            DataTable WhDocH_Table = _Reports.WhDocH(InvoiceRowID_); // شناسه تراکنش
+            DataTable WhDocD_Table = _Reports.WhDocD_For_TaxPayer(InvoiceRowID_); // شناسه تراکنش
             DataTable Company_Table = new DataTable();
 
-            WhDocH_Table = _Reports.WhDocH(InvoiceRowID_); // شناسه تراکنش
-            WhDocD_Table = _Reports.WhDocD_For_TaxPayer(InvoiceRowID_); // شناسه تراکنش
 
             string TaxPayer_taxid = "";
             string TaxPayer_ReferenceId = "";
@@ -914,12 +912,10 @@ namespace BriveTra.TaxOperations.POS
 
                 BriveTra.DBLayer.POS.Reports _Reports = new BriveTra.DBLayer.POS.Reports();
 
-                DataTable WhDocH_Table = new DataTable();
-                DataTable WhDocD_Table = new DataTable();
+                DataTable WhDocH_Table = _Reports.WhDocH(InvoiceRowID_); // شناسه تراکنش
+                DataTable WhDocD_Table = _Reports.WhDocD_For_TaxPayer(InvoiceRowID_); // شناسه تراکنش
                 DataTable Company_Table = new DataTable();
 
-                WhDocH_Table = _Reports.WhDocH(InvoiceRowID_); // شناسه تراکنش
-                WhDocD_Table = _Reports.WhDocD_For_TaxPayer(InvoiceRowID_); // شناسه تراکنش
 
 
                 string TaxPayer_taxid = "";
